@@ -1,0 +1,60 @@
+using System;
+
+namespace Jalvirio.WATSON
+{
+    /// <summary>
+    /// Upper nibble gives the group: 0xA application, 0xB access, 0xC resource; 0 is no error.
+    /// </summary>
+    public enum CdiErrorCodes : Byte
+    {
+        NoError = 0x00,
+        AppReadError = 0xa0,
+        AppWriteError = 0xa1,
+        AppModuleFailure = 0xa2,
+        AppReserved3 = 0xa3,
+        AppReserved4 = 0xa4,
+        AppReserved5 = 0xa5,
+        AppReserved6 = 0xa6,
+        AppBusy = 0xa7,
+        AppVersionConflict = 0xa8,
+        AppFeatureNotSupported = 0xa9,
+        AppUserSpecific10 = 0xaa,
+        AppUserSpecific11 = 0xab,
+        AppUserSpecific12 = 0xac,
+        AppUserSpecific13 = 0xad,
+        AppUserSpecific14 = 0xae,
+        AppUnknownError = 0xaf,
+        AccInvalidIndex = 0xb0,
+        AccWriteLengthError = 0xb1,
+        AccInvalidSlot = 0xb2,
+        AccTypeConflict = 0xb3,
+        AccInvalidArea = 0xb4,
+        AccStateConflict = 0xb5,
+        AccAccessDenied = 0xb6,
+        AccInvalidRange = 0xb7,
+        AccInvalidParameter = 0xb8,
+        AccInvalidType = 0xb9,
+        AccBackup = 0xba,
+        AccUserSpecific11 = 0xbb,
+        AccUserSpecific12 = 0xbc,
+        AccUserSpecific13 = 0xbd,
+        AccInputTooLow = 0xbe,
+        AccInputTooHigh = 0xbf,
+        ResReadConstrainConflict = 0xc0,
+        ResWriteConstrainConflict = 0xc1,
+        ResResourceBusy = 0xc2,
+        ResResourceUnavailable = 0xc3,
+        ResReserved4 = 0xc4,
+        ResReserved5 = 0xc5,
+        ResReserved6 = 0xc6,
+        ResReserved7 = 0xc7,
+        ResUserSpecific8 = 0xc8,
+        ResUserSpecific9 = 0xc9,
+        ResUserSpecific10 = 0xca,
+        ResUserSpecific11 = 0xcb,
+        ResUserSpecific12 = 0xcc,
+        ResCommunicationError = 0xcd,
+        ResChecksumError = 0xce,
+        ResUninitialized = 0xcf,
+    }
+}

@@ -1,0 +1,17 @@
+namespace Jalvirio.WATSON
+{
+    /// <summary>
+    /// OutOfSpecification is 8 and not 4; values are not contiguous.
+    /// </summary>
+    public enum HartCommand231DeviceStatusCodes : byte
+    {
+        Failure = 1,
+        F = 1,
+        FunctionCheck = 2,
+        C = 2,
+        MaintenanceRequired = 3,
+        M = 3,
+        OutOfSpecification = 8,
+        S = 8,
+    }
+}
