@@ -132,10 +132,7 @@ namespace ModemDriverInstaller
 
                 // Add the driver to windows DriverStore and install it
                 winProcess.StartInfo.FileName = @"C:\Windows\System32\PnPutil.exe";
-                winProcess.StartInfo.ArgumentList.Add("/add-driver");
-                winProcess.StartInfo.ArgumentList.Add(driverFilePath);
-                winProcess.StartInfo.ArgumentList.Add("/subdirs");
-                winProcess.StartInfo.ArgumentList.Add("/install");
+                winProcess.StartInfo.Arguments = "/add-driver \"" + driverFilePath + "\" /subdirs /install";
                 winProcess.Start();
 
                 string stdOut = winProcess.StandardOutput.ReadToEnd();
