@@ -57,8 +57,9 @@ namespace Jalvirio.WATSON
                 // at least one attempt even if the timeout has already passed.
                 Logger.Info("Call: TryOpenConnection()");
             } while (!TryOpenConnection() && ((DateTime.Now - start) < timeout));
-            // This line is reached both after a successful open and after the deadline expires, so
-            // polling can start on a connection that never opened.
+            // When the deadline expired before the connection opened, polling does not start.
+            if (!IsConnected)
+                return false;
             Logger.Info("Return: TryOpenConncetion(returned [True])");
 
             // use tolerance if parameter is float or double

@@ -64,8 +64,8 @@ namespace Jalvirio.WATSON
         /// Proviting the value greater than 132.8ms has no effect on constructed code.
         /// </param>
         public CycleTime(float time) : this(
-            time<6.4 ? (byte) 0 : time < 32 ? (byte) 1 : (byte) 2, 
-            time<6.4 ? System.Convert.ToByte(time/0.1) : time < 32 ? System.Convert.ToByte((time - 6.4)/0.4) : time < 132.8 ? System.Convert.ToByte((time - 32) / 1.6) : (byte) 63)
+            time<6.35 ? (byte) 0 : time < 31.8 ? (byte) 1 : (byte) 2, 
+            time<6.35 ? System.Convert.ToByte(time/0.1) : time < 31.8 ? System.Convert.ToByte((time - 6.4)/0.4) : time < 132.8 ? System.Convert.ToByte((time - 32) / 1.6) : (byte) 63)
         {}
 
         /// <summary>

@@ -1,3 +1,4 @@
+using Jalvirio.Logging;
 using System;
 using System.Collections.ObjectModel;
 using Jalvirio.WATSON.Validation;

@@ -17,5 +17,11 @@ namespace Jalvirio.WATSON
         N = 0,
         Good = 0,
         G = 0,
+
+        ImproperSecurityCode = 5,
+        IOFailure = 6,
+        CommunicationFailure = 7,
+        NonSpecificFunctional = 8,
+        Ready = 9,
     }
 }

@@ -17,5 +17,12 @@ namespace Jalvirio.WATSON
         N = 0x00,
         G = 0xFF,
         Good = 0xFF,
+
+        NotCorrectSecurityCode = 0x06,
+        NetworkFailure = 0x07,
+        LowPriorityDataMessage = 0x08,
+        NonSpecificFunctionalNoCode = 0x09,
+        NoSignal = 0x0A,
+        NotImplemented = 0x0B,
     }
 }

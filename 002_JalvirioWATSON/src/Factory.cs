@@ -96,7 +96,7 @@ namespace Jalvirio.WATSON
         /// <typeparam name="T">The interface to find an implementation for.</typeparam>
         /// <param name="ctorArgs">Arguments to construct instance with.</param>
         /// <returns>An instance of type inheritted from T.</returns>
-        public static T GetInstance<T>(object[] ctorArgs)
+        public static T GetInstance<T>(params object[] ctorArgs)
         {
             // The arguments must match a constructor of the first type found; no default arguments
             // are filled in.

@@ -13,5 +13,10 @@ namespace Jalvirio.WATSON
         M = 3,
         OutOfSpecification = 8,
         S = 8,
+
+        OkIdle = 0,
+        ConfigurationChange = 4,
+        CommunicationError = 5,
+        MalfunctionOccurred = 6,
     }
 }

@@ -18,5 +18,10 @@ namespace Jalvirio.WATSON
         S = 4,
         C = 5,
         U = 6,
+
+        NetworkActive = 7,
+        NetworkFailure = 8,
+        DeviceFailure = 9,
+        OK = 10,
     }
 }

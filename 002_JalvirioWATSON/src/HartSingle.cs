@@ -36,12 +36,12 @@ namespace Jalvirio.WATSON
         /// <summary>
         ///     Represents the HART Positive Infinity field value.
         /// </summary>
-        public static byte[] PositiveInfinity { get; } = { 0x1F, 0xE0, 0x00, 0x00 };
+        public static byte[] PositiveInfinity { get; } = { 0x7F, 0x80, 0x00, 0x00 };
 
         /// <summary>
         ///     Represents the HART Negative Infinity field value.
         /// </summary>
-        public static byte[] NegativeInfinity { get; } = { 0x9F, 0xE0, 0x00, 0x00 };
+        public static byte[] NegativeInfinity { get; } = { 0xFF, 0x80, 0x00, 0x00 };
 
         /// <summary>
         ///     Constructs an <see cref="HartSingle"/> using a collection of bytes.

@@ -1,13 +1,16 @@
 using System;
 
-namespace Jalvirio.WATSON
+namespace Jalvirio.Logging
 {
     /// <summary>
     /// Logging contract with five levels: Debug, Info, Warn, Error and Fatal. Each level has the
     /// same eight overload shapes, so a change to one level should be repeated on the other four.
+    /// Trace takes a plain message only.
     /// </summary>
     public interface ILogger
     {
+        void Trace(string message);
+
         void Debug(object obj);
 
         void Debug(string message);

@@ -24,8 +24,8 @@ namespace Jalvirio.WATSON
             Bit6Reserved = Convert.ToBoolean((code >> 6) & 1);
             // Bit 5 alone: 0x20 sets it, and 0x1F leaves it clear.
             Bit5Reserved = Convert.ToBoolean((code >> 5) & 1);
-            EventCode = (byte)(code & 0x31);
-            ActivatedEvents = (byte)(code & 0x63);
+            EventCode = (byte)(code & 0x1F);
+            ActivatedEvents = (byte)(code & 0x3F);
         }
 
         /// <summary>

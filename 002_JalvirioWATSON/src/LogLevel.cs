@@ -1,4 +1,4 @@
-namespace Jalvirio.WATSON
+namespace Jalvirio.Logging
 {
     public enum LogLevel
     {

@@ -1,4 +1,5 @@
 using System;
+using Jalvirio.Logging;
 using System.Runtime.Remoting.Activation;
 using System.Runtime.Remoting.Contexts;
 using System.Runtime.Remoting.Messaging;

@@ -45,6 +45,13 @@ namespace Jalvirio.WATSON
         AmpmeterIn = 27,
         AmpmeterOut = 28,
         AnalogBus = 29,
-        Connect = 30
+        Connect = 30,
+        // Other names of the ports above, used by the default instruments.
+        OutputPowers = VoltageOut,
+        ExternalSense = VoltageSense,
+        RtdSourceHigh = RtdSource1,
+        RtdSourceLow = RtdSource2,
+        RtdSenseHigh = RtdSense1,
+        RtdSenseLow = RtdSense2
 	}
 }

@@ -36,8 +36,8 @@ namespace Jalvirio.WATSON
             {
                 { "Port", Port.ToString() },
                 { "Description", Description },
-                { "VendorId", VendorId.ToString() },
-                { "ModelNumber", ModelNumber.ToString() },
+                { "VendorId", "0x" + VendorId.ToString("X4") },
+                { "ModelNumber", "0x" + ModelNumber.ToString("X4") },
                 { "SerialNumber", SerialNumber },
             };
         }
@@ -54,8 +54,7 @@ namespace Jalvirio.WATSON
                     break;
                 case "VendorId":
                     // Always parsed as hex, with or without "0x", so "0100" means 256;
-                    // GetAllProperties writes decimal, so a value read out and written back
-                    // changes unless it is below 10.
+                    // GetAllProperties writes hex too, so a value read out and written back stays.
                     VendorId = ushort.Parse(value.Replace("0x", ""), NumberStyles.AllowHexSpecifier);
                     break;
                 case "ModelNumber":

@@ -2,7 +2,7 @@ using System;
 using System.Runtime.Serialization;
 using System.Security.Permissions;
 
-namespace BRALADOR.Common.Exceptions
+namespace Jalvirio.WATSON
 {
     /// <summary>
     /// Custom Connection exception class.
