@@ -37,7 +37,7 @@ namespace Jalvirio.WATSON
         SetGetParameterErrorFramingError = 0x80000000 + 7,
         SetGetParameterErrorCrcError = 0x80000000 + 8,
         SetGetParameterErrorTidMismatch = 0x80000000 + 10,
-        SetGetParameterErrorCidMismatch = 0x80000000 + 17,
+        SetGetParameterErrorCidMismatch = 0x80000000 + 11,
         UsbErrNoDevicesFound = 0x90000000 + 1,
         UsbErrNullPointer = 0x90000000 + 2,
         UsbErrClosingAllDevices = 0x90000000 + 3,

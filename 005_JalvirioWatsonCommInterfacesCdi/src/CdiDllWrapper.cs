@@ -11,6 +11,7 @@ using System;
 using System.IO;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
+using System.Text;
 using System.Threading;
 using JetBrains.Annotations;
 
@@ -166,7 +167,7 @@ public class CdiDllWrapper : IDisposable
 
   private delegate uint CdiExtraSettings(string cdiAdlAddress);
 
-  private delegate uint CdiGetDllVersion(string dllVersion);
+  private delegate uint CdiGetDllVersion(StringBuilder dllVersion);
 
   /// <summary>
   /// The [In, Out] ref lets the native side read the caller's buffer pointer and write the reply
@@ -274,21 +275,14 @@ public class CdiDllWrapper : IDisposable
 
     uint returnCode = _cdiStart(ComPort);
 
-    // For return code 0x80000001 Connect returns without throwing and without setting
-    // DeviceHandle, so IsConnected stays false and later data calls are rejected by
-    // CheckConnected.
-    if (returnCode == 0x80000001)
-    {
-    }
-    else
-    {
-      // Any other nonzero code throws here before DeviceHandle is set, so a failed start leaves
-      // the wrapper unconnected but still initialized.
+    // Return code 0x80000001 means the port's engine runs already, so the port can be used as
+    // it is. Any other nonzero code throws here before DeviceHandle is set, so a failed start
+    // leaves the wrapper unconnected but still initialized.
+    if (returnCode != 0x80000001)
       CheckReturnCode(returnCode);
 
-      // connect succeeded -->
-      DeviceHandle = ComPort;
-    }
+    // connect succeeded -->
+    DeviceHandle = ComPort;
   }
 
   /// <summary>
@@ -428,6 +422,7 @@ public class CdiDllWrapper : IDisposable
       // A null frame fails on frame.Length before any unmanaged memory is allocated.
       sendArr.dataBytes = Marshal.AllocHGlobal(frame.Length);
       Marshal.Copy(frame, 0, sendArr.dataBytes, frame.Length);
+      sendArr.numberOfBytes = (ushort)frame.Length;
 
       // Reply buffer of 2040 bytes (2048 minus 8); the reply length comes back in
       // receiveArr.numberOfBytes.
@@ -472,6 +467,7 @@ public class CdiDllWrapper : IDisposable
 
       sendArr.dataBytes = Marshal.AllocHGlobal(frame.Length);
       Marshal.Copy(frame, 0, sendArr.dataBytes, frame.Length);
+      sendArr.numberOfBytes = (ushort)frame.Length;
 
       receiveArr.dataBytes = Marshal.AllocHGlobal(2048 - 8);
 
@@ -534,7 +530,7 @@ public class CdiDllWrapper : IDisposable
     uint returnCode = _cdiInitCommunication(ComPort, BaudRate, Timeout, RetryCount, LogEnabled, Dtr, Rts);
     CheckReturnCode(returnCode);
 
-    string versionStr = string.Empty;
+    var versionStr = new StringBuilder(256);
     returnCode = _cdiGetDllVersion(versionStr);
     CheckReturnCode(returnCode);
 

@@ -8,6 +8,7 @@
 using System;
 using Jalvirio.Watson.CommInterfaces.Cdi;
 using Jalvirio.Logging;
+using Jalvirio.WATSON;
 
 namespace Jalvirio.Watson.CommInterfaces.Cdi;
 
@@ -134,12 +135,12 @@ public class CdiSerialClient : CdiClientBase
   #endregion
 
   /// <summary>
-  /// Returns on ErrNoError; otherwise it logs a warning and throws CdiInterfaceException carrying
+  /// Returns on NoError; otherwise it logs a warning and throws CdiInterfaceException carrying
   /// the full response.
   /// </summary>
   private void CheckResponse()
   {
-    if (Response!.ErrorCode == CdiErrorCode.ErrNoError) return;
+    if (Response!.ErrorCode == CdiErrorCodes.NoError) return;
 
     Logger.Warn($"CDI Response Error: {ErrorCode} -> {ErrorCode.GetDescription()}");
     throw new CdiInterfaceException($"CDI Response Error: {ErrorCode} -> {ErrorCode.GetDescription()}", Response!);

@@ -37,7 +37,7 @@ namespace BRALADOR.Common
         SetGetParameterErrorFramingError = 0x80000007,
         SetGetParameterErrorCrcError = 0x80000008,
         SetGetParameterErrorTidMismatch = 0x8000000A,
-        SetGetParameterErrorCidMismatch = 0x80000011,
+        SetGetParameterErrorCidMismatch = 0x8000000B,
         UsbErrNoDevicesFound = 0x90000001u,
         UsbErrNullPointer = 0x90000002u,
         UsbErrClosingAllDevices = 0x90000003u,

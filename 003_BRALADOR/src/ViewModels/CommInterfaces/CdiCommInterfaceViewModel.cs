@@ -302,7 +302,7 @@ namespace BRALADOR.ViewModels.CommInterfaces
             {
                 try
                 {
-                    byte[] bytes = cdiWrapper.ReadParameter(parameter.BlockIndex, parameter.ParameterIndex, parameter.Instance, parameter.ArrayIndex);
+                    byte[] bytes = cdiWrapper.ReadParameter(parameter.BlockIndex, parameter.ParameterIndex, parameter.ArrayIndex, parameter.Instance);
 
                     // The view model's type is mapped to the CDI parameter type, which CdiConvert
                     // uses to decode the raw bytes.
@@ -372,7 +372,7 @@ namespace BRALADOR.ViewModels.CommInterfaces
                 ParameterType type = WatsonConverter.ConvertToWatsonParameterType(parameter.Type);
                 // The bytes sent come from CdiConvert.GetBytes. The bytes logged come from the
                 // parameter's own ConvertValue2Bytes, a separate conversion used only for the log.
-                cdiWrapper.WriteParameter(parameter.BlockIndex, parameter.ParameterIndex, parameter.Instance, parameter.ArrayIndex, CdiConvert.GetBytes(type, parameter.Value));
+                cdiWrapper.WriteParameter(parameter.BlockIndex, parameter.ParameterIndex, parameter.ArrayIndex, parameter.Instance, CdiConvert.GetBytes(type, parameter.Value));
                 var bytes = parameter.ConvertValue2Bytes();
                 // IsChanged is cleared only after the write call returns without throwing.
                 parameter.IsChanged = false;

@@ -1,0 +1,125 @@
+using System;
+using System.IO;
+using Jalvirio.WATSON;
+using Jalvirio.Watson.CommInterfaces;
+using Jalvirio.Watson.CommInterfaces.Cdi;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>The CDI stand-in is one device for the whole process: its users run one after another.</summary>
+    [CollectionDefinition("CDI device")]
+    public class CdiDevice
+    {
+        /// <summary>Names the stand-in's description file (TMT72 or TMT82_SIL) for the next connection.</summary>
+        public static void Use(string device) =>
+            Environment.SetEnvironmentVariable("CDI_DEVICE", Path.Combine(Stand.Root, "stubs", "cdi", device + ".txt"));
+    }
+
+    /// <summary>C1 CdiDllWrapper and C2 CdiSerialClient (005) against the CDIProtocolDLL stand-in.</summary>
+    [Collection("CDI device")]
+    public class CdiTests
+    {
+        public CdiTests() => CdiDevice.Use("TMT72");
+
+        private static readonly CdiParameterIndex Identification = new CdiParameterIndex(0, 0, 0, 0);
+        private static readonly CdiParameterIndex Damping = new CdiParameterIndex(1, 10, 0, 0);
+
+        [Fact]
+        public void WrapperReadsWritesAndSendsFrames()
+        {
+            using (var wrapper = new CdiDllWrapper(3, 38400, false, false))
+            {
+                wrapper.Connect();
+                Assert.True(wrapper.IsConnected);
+                Assert.Equal(new byte[] { 0x48, 0, 1, 0x15, 0x27, 0, 0 }, wrapper.ReadParameter(Identification));
+
+                wrapper.WriteParameter(Damping, new byte[] { 9, 0x40, 0x20, 0, 0, 9 }, 1, 4);
+                Assert.Equal(CdiErrorCodes.NoError, wrapper.CommandResponse.ErrorCode);
+                Assert.Equal(new byte[] { 0x40, 0x20, 0, 0 }, wrapper.ReadParameter(Damping));
+
+                Assert.Equal(new byte[] { 1, 2, 3 }, wrapper.SendTunnel(new byte[] { 1, 2, 3 }));
+                Assert.Equal(new byte[] { 4, 5 }, wrapper.SendFlash(new byte[] { 4, 5 }));
+
+                // A second wrapper on the running port finds its engine started and shares it.
+                using (var second = new CdiDllWrapper(3, 38400, false, false))
+                {
+                    second.Connect();
+                    Assert.True(second.IsConnected);
+                    Assert.Equal(new byte[] { 0x40, 0x20, 0, 0 }, second.ReadParameter(Damping));
+                }
+
+                wrapper.Disconnect();
+                Assert.False(wrapper.IsConnected);
+                Assert.Throws<CdiDllException>(() => wrapper.ReadParameter(Identification));
+            }
+        }
+
+        [Fact]
+        public void WrapperReportsDriverErrors()
+        {
+            using (var wrapper = new CdiDllWrapper(5, 38400, false, false))
+            {
+                var error = Assert.Throws<CdiDllException>(() => wrapper.Connect());
+                Assert.Contains("StartErrorComPortDoesNotExist", error.Message);
+                Assert.False(wrapper.IsConnected);
+            }
+            using (var wrapper = new CdiDllWrapper(3, 38400, false, false))
+            {
+                wrapper.Connect();
+                wrapper.WriteParameter(new CdiParameterIndex(9, 9, 0, 0), new byte[] { 1 }, 0, 1);
+                Assert.Equal(CdiErrorCodes.AccInvalidIndex, wrapper.CommandResponse.ErrorCode);
+                wrapper.Disconnect();
+            }
+        }
+
+        [Fact]
+        public void SerialClientReadsAndWritesParameters()
+        {
+            var client = new CdiSerialClient(3, 38400);
+            client.OpenConnection();
+            try
+            {
+                Assert.True(client.IsConnectionOpen);
+                Assert.Equal(new byte[] { 0x2A }, client.ReadParameter(2, 27, 0, 0));
+                client.WriteParameter(1, 10, 0, 0, new byte[] { 0x3F, 0x80, 0, 0 });
+                Assert.Equal(new byte[] { 0x3F, 0x80, 0, 0 }, client.ReadParameter(1, 10, 0, 0));
+                Assert.Equal(CdiErrorCodes.NoError, client.ErrorCode);
+            }
+            finally
+            {
+                client.CloseConnection();
+            }
+            Assert.False(client.IsConnectionOpen);
+
+            // A read on a closed client opens the connection first.
+            Assert.Equal(0x48, client.ReadParameter(0, 0, 0, 0)[0]);
+            client.CloseConnection();
+        }
+
+        [Fact]
+        public void SerialClientTurnsErrorsIntoExceptions()
+        {
+            var client = new CdiSerialClient(3, 38400);
+            try
+            {
+                var error = Assert.Throws<CdiInterfaceException>(() => client.ReadParameter(99, 1, 0, 0));
+                Assert.Equal(CdiErrorCodes.AccInvalidIndex, error.Response.ErrorCode);
+                Assert.Equal(CdiErrorCodes.AccInvalidIndex, client.ErrorCode);
+                Assert.Equal("CDI Response Error: AccInvalidIndex -> Access error 0xB0", error.Message);
+
+                error = Assert.Throws<CdiInterfaceException>(() => client.WriteParameter(1, 10, 0, 0, new byte[] { 1 }));
+                Assert.Equal(CdiErrorCodes.AccWriteLengthError, error.Response.ErrorCode);
+            }
+            finally
+            {
+                client.CloseConnection();
+            }
+
+            var absent = new CdiSerialClient(5, 38400);
+            var failure = Assert.Throws<CommInterfaceException>(() => absent.OpenConnection());
+            Assert.IsType<CdiDllException>(failure.InnerException);
+            Assert.False(absent.IsConnectionOpen);
+        }
+    }
+}
