@@ -19,8 +19,9 @@ namespace Jalvirio.WATSON
             var type = typeof(IOLinkErrorCode);
 
             // GetMember uses the name from ToString; a value that matches no named member yields
-            // an empty array, and the indexing below then throws.
+            // an empty array and so an empty text.
             var memInfo = type.GetMember(code.ToString());
+            if (memInfo.Length == 0) return string.Empty;
 
             var attrs = memInfo[0].GetCustomAttributes(typeof(IncidentAttribute), false);
 
@@ -36,6 +37,7 @@ namespace Jalvirio.WATSON
             var type = typeof(IOLinkErrorCode);
 
             var memInfo = type.GetMember(code.ToString());
+            if (memInfo.Length == 0) return string.Empty;
 
             var attrs = memInfo[0].GetCustomAttributes(typeof(DefinitionAttribute), false);
 

@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Linq;
 using System.Threading;
 using Jalvirio.Logging;
+using Jalvirio.WATSON;
 
 namespace Jalvirio.Watson.CommInterfaces.IOLink
 {
@@ -210,6 +211,7 @@ namespace Jalvirio.Watson.CommInterfaces.IOLink
 
                 _isConnected = false;
                 Logger.Error($"Open Connection timed out after {Timeout}");
+                _ioLinkMaster.IOL_Destroy();
             }
             catch (IOLinkInterfaceException exception)
             {
@@ -217,7 +219,8 @@ namespace Jalvirio.Watson.CommInterfaces.IOLink
             }
             catch (Exception exception)
             {
-                DoCloseConnection();
+                // The connection never opened, so only the master created above is released.
+                _ioLinkMaster?.IOL_Destroy();
                 throw new CommInterfaceException("Unexpected Exception", exception);
             }
 
@@ -257,7 +260,7 @@ namespace Jalvirio.Watson.CommInterfaces.IOLink
             Logger.Debug($"Call: {typeof(TMGIOLUSBIF20.clsTMGIOLUSBIF20.clsPort)}.{nameof(TMGIOLUSBIF20.clsTMGIOLUSBIF20.clsPort.IOL_ReadReq)}()");
             var errCode = TryCatch(() => _ioLinkPort.IOL_ReadReq(address.Index, address.SubIndex, ref data, ref error));
             Logger.Debug($"Return: {typeof(TMGIOLUSBIF20.clsTMGIOLUSBIF20.clsPort)}.{nameof(TMGIOLUSBIF20.clsTMGIOLUSBIF20.clsPort.IOL_ReadReq)}()");
-            ResponseCode = Enum.IsDefined(typeof(ErrorCode), (ushort)errCode) ? (ErrorCode)(ushort)errCode : ResponseCode;
+            ResponseCode = Enum.IsDefined(typeof(IOLinkErrorCode), (ushort)error) ? (IOLinkErrorCode)(ushort)error : ResponseCode;
             CheckReturnCode(errCode);
             CheckReturnCode(error);
             
@@ -274,7 +277,7 @@ namespace Jalvirio.Watson.CommInterfaces.IOLink
             Logger.Debug($"Call: {typeof(TMGIOLUSBIF20.clsTMGIOLUSBIF20.clsPort)}.{nameof(TMGIOLUSBIF20.clsTMGIOLUSBIF20.clsPort.IOL_WriteReq)}()");
             var errCode = _ioLinkPort.IOL_WriteReq(address.Index, address.SubIndex, ref data, ref error);
             Logger.Debug($"Return: {typeof(TMGIOLUSBIF20.clsTMGIOLUSBIF20.clsPort)}.{nameof(TMGIOLUSBIF20.clsTMGIOLUSBIF20.clsPort.IOL_WriteReq)}()");
-            ResponseCode = Enum.IsDefined(typeof(ErrorCode), (ushort)errCode) ? (ErrorCode)(ushort)errCode : ResponseCode;
+            ResponseCode = Enum.IsDefined(typeof(IOLinkErrorCode), (ushort)error) ? (IOLinkErrorCode)(ushort)error : ResponseCode;
             CheckReturnCode(errCode);
             CheckReturnCode(error);
         }
@@ -287,7 +290,7 @@ namespace Jalvirio.Watson.CommInterfaces.IOLink
             Logger.Debug($"Call: {typeof(TMGIOLUSBIF20.clsTMGIOLUSBIF20.clsPort)}.{nameof(TMGIOLUSBIF20.clsTMGIOLUSBIF20.clsPort.IOL_ReadInputs)}()");
             var errorCode = _ioLinkPort.IOL_ReadInputs();
             Logger.Debug($"Return: {typeof(TMGIOLUSBIF20.clsTMGIOLUSBIF20.clsPort)}.{nameof(TMGIOLUSBIF20.clsTMGIOLUSBIF20.clsPort.IOL_ReadInputs)}()");
-            ResponseCode = Enum.IsDefined(typeof(ErrorCode), (ushort)errorCode) ? (ErrorCode)(ushort)errorCode : ResponseCode;
+            ResponseCode = Enum.IsDefined(typeof(IOLinkErrorCode), (ushort)errorCode) ? (IOLinkErrorCode)(ushort)errorCode : ResponseCode;
             CheckReturnCode(errorCode);
             
             var result = _ioLinkPort.Inputs.Data.Take((int)_ioLinkPort.Inputs.Length).ToArray();
@@ -313,22 +316,22 @@ namespace Jalvirio.Watson.CommInterfaces.IOLink
             return result;
         }
 
-        protected override List<Event> DoReadEvents()
+        protected override List<IOLinkEvent> DoReadEvents()
         {
             Logger.DebugCall();
             if (!IsConnectionOpen) DoOpenConnection();
             
-            var result = new List<Event>();
+            var result = new List<IOLinkEvent>();
             while (DoIsEventPending())
             {
                 var eRet = _ioLinkMaster.LastEvent.IOL_ReadEvent(ref _ioLinkPort.DeviceState);
                 CheckReturnCode(eRet);
 
                 var lastEvent = _ioLinkMaster.LastEvent;
-                var qualifier = new EventQualifier((byte)((byte)lastEvent.Mode | (byte)lastEvent.Type |
+                var qualifier = new IOLinkEventQualifier((byte)(((byte)lastEvent.Mode << 6) | ((byte)lastEvent.Type << 4) |
                                               (byte)(Convert.ToByte(lastEvent.LocalGenerated) << 3) |
                                               (byte)lastEvent.Instance));
-                result.Add(new Event(qualifier, lastEvent.EventCode));
+                result.Add(new IOLinkEvent(qualifier, lastEvent.EventCode));
             }
             
             Logger.DebugReturn(result);
@@ -340,7 +343,7 @@ namespace Jalvirio.Watson.CommInterfaces.IOLink
         {
             Logger.Debug($"Call: {this}.{nameof(CheckReturnCode)}({code})");
             if ((ushort)code == 0) return;
-            if (Enum.IsDefined(typeof(ErrorCode), (ushort)code)) CheckErrorCode((ErrorCode)(int)(ushort)code);
+            if (Enum.IsDefined(typeof(IOLinkErrorCode), (ushort)code)) CheckErrorCode((IOLinkErrorCode)(int)(ushort)code);
             if ((int)code < 0)
             {
                 var message =
@@ -384,6 +387,7 @@ namespace Jalvirio.Watson.CommInterfaces.IOLink
         {
             var type = typeof(TmgErrorCode);
             var memInfo = type.GetMember(code.ToString());
+            if (memInfo.Length == 0) return string.Empty;
             var attributes = memInfo[0].GetCustomAttributes(typeof(DescriptionAttribute), false);
             return attributes.Length > 0 ? ((DescriptionAttribute)attributes.First()).Description : string.Empty;
         }
