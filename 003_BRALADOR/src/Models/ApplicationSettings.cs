@@ -101,4 +101,6 @@ public partial class ApplicationSettings : ModelBase
         Location = location;
     }
     #endregion Public Constructors
+
+    public override object Clone() => MemberwiseClone();
 }

@@ -37,6 +37,8 @@ public partial class DeviceIdentificationMapping : ModelBase
     {
         DeviceModelMappings = new List<DeviceModelMapping>();
     }
+
+    public override object Clone() => MemberwiseClone();
 }
 
 /// <summary>

@@ -50,6 +50,8 @@ public partial class SaveRestoreModel : ModelBase
         SaveRestoreParameterSets = new List<SaveRestoreParameterSet>();
     }
 
+    public override object Clone() => MemberwiseClone();
+
     [XmlAttribute]
     public byte DeviceMainReleaseVersion
     {

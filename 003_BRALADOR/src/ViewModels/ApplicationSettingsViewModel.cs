@@ -17,10 +17,8 @@ using System.Runtime.CompilerServices;
 using NLog;
 
 using BRALADOR.ViewModels.BaseClasses;
-using BRALADOR.Models.Entities;
 using BRALADOR.Common.Messaging;
 using BRALADOR.Common.Messaging.Messages;
-using BRALADOR.Common.Extensions;
 using System.Windows;
 using System.Threading;
 using System.Threading.Tasks;

@@ -22,7 +22,6 @@ using Jalvirio.Logging;
 using BRALADOR.Common;
 using BRALADOR.Common.Messaging;
 using BRALADOR.Common.Messaging.Messages;
-using BRALADOR.Utils;
 using BRALADOR.ViewModels.BaseClasses;
 using BRALADOR.ViewModels.CommInterfaces;
 using BRALADOR.ViewModels.Helpers;

@@ -15,7 +15,6 @@ using System.Text.RegularExpressions;
 using BRALADOR.Common;
 using BRALADOR.Common.Messaging;
 using BRALADOR.Common.Messaging.Messages;
-using BRALADOR.Logging;
 using BRALADOR.Properties;
 using BRALADOR.ViewModels.BaseClasses;
 using BRALADOR.ViewModels.CommInterfaces;

@@ -37,7 +37,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Input;
-using System.Windows.Interactivity;
 using System.Xml;
 
 namespace BRALADOR.ViewModels

@@ -7,14 +7,11 @@
  * acknowledgment command then closes the dialog, so the handlers fit the order request, any number
  * of progress messages, one final message, acknowledgment.
  */
-using Jalvirio.Watson.TestObject;
 using BRALADOR.Common.Messaging;
 using BRALADOR.Common.Messaging.Messages;
-using BRALADOR.Common.Models;
 using BRALADOR.ViewModels.BaseClasses;
 using BRALADOR.ViewModels.Commands;
 using BRALADOR.ViewModels.Project;
-using BRALADOR.ViewModels.Tools;
 using System;
 using System.Windows;
 using System.Windows.Input;

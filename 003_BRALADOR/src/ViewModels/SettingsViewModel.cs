@@ -5,14 +5,11 @@
  * broadcasts a RestartToolMessage for another receiver to act on, while the abort command just
  * closes the dialog.
  */
-using Jalvirio.Watson.TestObject;
 using BRALADOR.Common.Messaging;
 using BRALADOR.Common.Messaging.Messages;
-using BRALADOR.Common.Models;
 using BRALADOR.ViewModels.BaseClasses;
 using BRALADOR.ViewModels.Commands;
 using BRALADOR.ViewModels.Project;
-using BRALADOR.ViewModels.Tools;
 using System.Windows.Input;
 
 namespace BRALADOR.ViewModels

@@ -7,7 +7,6 @@ using System.Windows;
 using System.Windows.Controls;
 using BRALADOR.Common.Messaging;
 using BRALADOR.ViewModels;
-using BRALADOR.ViewModels.Navigation.DeviceModel.TreeView;
 using BRALADOR.ViewModels.Project;
 
 namespace BRALADOR.Views;

@@ -48,6 +48,13 @@ namespace BRALADOR.Models.CommInterface
             Configuration = new Configuration();
         }
 
+        public override object Clone()
+        {
+            var clone = (CommInterface)MemberwiseClone();
+            clone.configuration = (Configuration)configuration?.Clone();
+            return clone;
+        }
+
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public System.Xml.Schema.XmlSchema GetSchema() => null;
 

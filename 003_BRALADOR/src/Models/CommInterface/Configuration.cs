@@ -50,6 +50,16 @@ namespace BRALADOR.Models.CommInterface
             return "{" + string.Join(",", ConfigProperties.Select(x => x.Key.ToString() + "=" + x.Value.ToString())) + "}";
         }
 
+        /// <summary>
+        /// A copy with its own dictionary of the same values.
+        /// </summary>
+        public override object Clone()
+        {
+            var clone = (Configuration)MemberwiseClone();
+            clone.configProperties = new Dictionary<string, object>(configProperties);
+            return clone;
+        }
+
         public XmlSchema GetSchema()
         {
             return null;

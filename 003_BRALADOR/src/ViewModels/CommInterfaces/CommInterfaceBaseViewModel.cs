@@ -20,7 +20,6 @@ using BRALADOR.Models.CommInterface;
 using BRALADOR.ViewModels.BaseClasses;
 using BRALADOR.ViewModels.Project;
 using BRALADOR.Common;
-using BRALADOR.Common.Session;
 using BRALADOR.ViewModels.Commands;
 using System.Windows.Input;
 

@@ -18,7 +18,6 @@ using BRALADOR.Common;
 using BRALADOR.Common.Exceptions;
 using BRALADOR.Common.Messaging;
 using BRALADOR.Common.Messaging.Messages;
-using BRALADOR.Common.Session;
 using BRALADOR.Models.CommInterface;
 using BRALADOR.ViewModels.Project;
 using SerialPort = System.IO.Ports.SerialPort;

@@ -10,7 +10,6 @@
 using BRALADOR.Common;
 using BRALADOR.Common.Messaging;
 using BRALADOR.Common.Messaging.Messages;
-using BRALADOR.Resources;
 using BRALADOR.ViewModels.BaseClasses;
 using BRALADOR.ViewModels.Commands;
 using BRALADOR.ViewModels.Interfaces;

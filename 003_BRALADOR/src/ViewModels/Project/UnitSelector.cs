@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using DeviceModel_WS_FDC;
-using BRALADOR.DataModel.Project;
 using BRALADOR.ViewModels.BaseClasses;
 
 namespace BRALADOR.ViewModels.Project
