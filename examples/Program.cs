@@ -4,11 +4,11 @@
  * IO-Link master, or here against the stand-ins of stubs/cdi and stubs/iolink.
  */
 using System;
-using System.Linq;
 using Jalvirio.Logging;
 using Jalvirio.WATSON;
 using Jalvirio.Watson.CommInterfaces.Cdi;
 using Jalvirio.Watson.CommInterfaces.IOLink;
+using Jalvirio.Watson.TestObjects;
 
 namespace Example
 {
@@ -32,9 +32,8 @@ namespace Example
                 byte[] identification = client.ReadParameter(0, 0, 0, 0);
                 Console.WriteLine($"Part number {BitConverter.ToUInt16(identification, 0)}, firmware {BitConverter.ToUInt32(identification, 3)}");
 
-                byte[] damping = BitConverter.GetBytes(2.5f).Reverse().ToArray();
-                client.WriteParameter(1, 10, 0, 0, damping);
-                float readBack = BitConverter.ToSingle(client.ReadParameter(1, 10, 0, 0).Reverse().ToArray(), 0);
+                client.WriteParameter(1, 10, 0, 0, CdiConvert.GetBytes(ParameterTypes.Float, 2.5f));
+                var readBack = CdiConvert.ToType(ParameterTypes.Float, client.ReadParameter(1, 10, 0, 0));
                 Console.WriteLine($"Damping written and read back: {readBack} s");
 
                 try

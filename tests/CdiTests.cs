@@ -3,6 +3,7 @@ using System.IO;
 using Jalvirio.WATSON;
 using Jalvirio.Watson.CommInterfaces;
 using Jalvirio.Watson.CommInterfaces.Cdi;
+using Jalvirio.Watson.TestObjects;
 using Xunit;
 
 namespace Tests
@@ -82,8 +83,8 @@ namespace Tests
             {
                 Assert.True(client.IsConnectionOpen);
                 Assert.Equal(new byte[] { 0x2A }, client.ReadParameter(2, 27, 0, 0));
-                client.WriteParameter(1, 10, 0, 0, new byte[] { 0x3F, 0x80, 0, 0 });
-                Assert.Equal(new byte[] { 0x3F, 0x80, 0, 0 }, client.ReadParameter(1, 10, 0, 0));
+                client.WriteParameter(1, 10, 0, 0, CdiConvert.GetBytes(ParameterTypes.Float, 1.0f));
+                Assert.Equal(1.0f, CdiConvert.ToType(ParameterTypes.Float, client.ReadParameter(1, 10, 0, 0)));
                 Assert.Equal(CdiErrorCodes.NoError, client.ErrorCode);
             }
             finally

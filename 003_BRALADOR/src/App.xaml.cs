@@ -75,11 +75,8 @@ namespace BRALADOR
         {
             this.InitLogger();
 
-            // The splash image is read from the first DLL in this listing, so the folder must
-            // contain at least one DLL.
-            var assemblies = Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory, "*.dll").Select(x => Assembly.Load(AssemblyName.GetAssemblyName(x))).ToArray();
-
-            var splash = new SplashScreen(assemblies[0], "splashscreen2.png");
+            // The splash image is a resource of this program.
+            var splash = new SplashScreen(Assembly.GetExecutingAssembly(), "splashscreen2.png");
 
             // Passing true closes the splash automatically once the application has finished
             // loading.
@@ -102,6 +99,7 @@ namespace BRALADOR
             if (HasInvalidArguments(e.Args))
             {
                 this.Shutdown();
+                return;
             }
 
             // A single argument is passed as the file to load. Otherwise null opens an empty
@@ -153,7 +151,7 @@ namespace BRALADOR
             logger.Error("Error Message: " + ex.Message);
             logger.Error("Inner Exception: " + ex.InnerException?.ToString());
             logger.Error("Stack Trace: " + ex.StackTrace);
-            logger.Fatal("Termination", e.IsTerminating);
+            logger.Fatal("Termination: {0}", e.IsTerminating);
             logger.Error("Program is exiting!");
         }
 
@@ -170,7 +168,6 @@ namespace BRALADOR
             logger.Error("Error Message: " + ex.Message);
             logger.Error("Inner Exception: " + ex.InnerException?.ToString());
             logger.Error("Stack Trace: " + ex.StackTrace);
-            logger.Error("Stack Trace: " + ex.InnerException?.ToString());
             logger.Error("Program is exiting!");
         }
     }

@@ -45,8 +45,6 @@ public partial class SaveRestoreModel : ModelBase
     {
         Name = name;
 
-        Location = Path.GetTempFileName() + ".xml";
-
         SaveRestoreParameterSets = new List<SaveRestoreParameterSet>();
     }
 

@@ -922,5 +922,23 @@ namespace BRALADOR.Properties {
                 return ResourceManager.GetString("ZippingSuccessful", resourceCulture);
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Automatic.
+        /// </summary>
+        public static string Automatic {
+            get {
+                return ResourceManager.GetString("Automatic", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The connected device could not be identified.
+        /// </summary>
+        public static string UnkownDeviceIdentification {
+            get {
+                return ResourceManager.GetString("UnkownDeviceIdentification", resourceCulture);
+            }
+        }
     }
 }

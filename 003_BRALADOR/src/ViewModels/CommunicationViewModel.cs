@@ -27,6 +27,7 @@ using BRALADOR.ViewModels.CommInterfaces;
 using BRALADOR.ViewModels.Helpers;
 using BRALADOR.ViewModels.Interfaces;
 using BRALADOR.ViewModels.Project;
+using Visibility = System.Windows.Visibility;
 
 namespace BRALADOR.ViewModels
 {

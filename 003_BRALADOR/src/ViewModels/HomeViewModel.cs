@@ -27,7 +27,7 @@ using System.Threading;
 using System.Collections.ObjectModel;
 using System.Reflection;
 using BRALADOR.ViewModels.Commands;
-using Jalvirio.Watson.CommInterfaces.Cdi.CdiInterface;
+using BRALADOR.ViewModels.CommInterfaces;
 
 namespace BRALADOR.ViewModels
 {
@@ -202,6 +202,7 @@ namespace BRALADOR.ViewModels
                 // serialConfigurationViewModel untouched.
                 var baudRates = new SerialConfigurationViewModel("", @"Show", "9600", 8, false, 2000, false, StopBits.One, 100).BaudRates;
                 baudRates.Remove("9600");
+                baudRates.Remove("Automatic");
 
                 // Parses the rates as integers (a non-numeric entry throws FormatException) and
                 // reverses the stored order; an ascending list 9600, 19200, 57600, 115200 is then
@@ -213,21 +214,12 @@ namespace BRALADOR.ViewModels
                 foreach (int eachBaudRate in baudRatesSorted)
                 {
                     serialConfigurationViewModel.SelectedBaudRate = eachBaudRate.ToString();
-                    // Both names use the same class name,
-                    // BRALADOR.Communication.CommInterfaces.SERIAL.CdiSERIALConfiguration, but one
-                    // is qualified with the assembly of ICommInterface and the other with the
-                    // assembly of CdiSerialConfiguration.
-                    var type = $"BRALADOR.Communication.CommInterfaces.{serialType.ToString().ToUpper()}.Cdi{serialType.ToString().ToUpper()}Configuration, {typeof(ICommInterface).Assembly.GetName().Name}";
-                    var type2 = $"BRALADOR.Communication.CommInterfaces.{serialType.ToString().ToUpper()}.Cdi{serialType.ToString().ToUpper()}Configuration, {typeof(CdiSerialConfiguration).Assembly.GetName().Name}";
+                    // The CDI configuration is built from the serial view model first and then
+                    // passed, labelled "Configuration", to the CDI interface view model.
                     object[] args = { serialConfigurationViewModel };
-                    // The configuration object is built from the serial view model first and then
-                    // passed, labelled "Configuration", to Factory for the interface view model.
-                    object[] args2 = { "Configuration", Factory.GetInstance(Type.GetType(type2), args) };
-                    // Type.GetType returns null for a name it cannot resolve, and in that case
-                    // this rate is skipped without a connection attempt.
-                    if (Type.GetType(type) != null)
+                    object[] args2 = { "Configuration", Factory.GetInstance(typeof(CDIInterfaceConfigurationViewModel), args) };
                     {
-                        commInterface = (ICommInterfaceViewModel)Factory.GetInstance(Type.GetType(type), args2);
+                        commInterface = (ICommInterfaceViewModel)Factory.GetInstance(typeof(CDICommInterfaceViewModel), args2);
                         Messenger.Default.Send(new CommunicationDataMessage { MessageData = @"SERIAL Port: " + serialConfigurationViewModel.SelectedPort + @" Baudrate: " + serialType.ToString().ToUpper() + @" Speed: " + serialConfigurationViewModel.SelectedBaudRate });
                         
                         Dictionary<string, string> identificationDictionary = ViewModelProvider.GetInstance<CommunicationViewModel>().Connect(commInterface);

@@ -1423,7 +1423,7 @@ namespace BRALADOR.ViewModels
                     Process.Start(new ProcessStartInfo("explorer.exe", @"/select," + applicationUserPath));
                 else
                 {
-                    LoggingMessage logMessage = new LoggingMessage(LogLevel.Warning, "The specified logging path was not found.");
+                    LoggingMessage logMessage = new LoggingMessage(LogLevel.Warn, "The specified logging path was not found.");
                     Application.Current.Dispatcher?.Invoke(() => Messenger.Default.Send(logMessage));
                 }
             }

@@ -22,6 +22,9 @@ public partial class DeviceModelNavigationView : UserControl
 
     public DeviceModelNavigationViewModel ViewModel => (DeviceModelNavigationViewModel)Resources["DeviceModelNavigationViewModel"];
 
+    private void MenuTree_OnSelectedItemChanged(object sender, RoutedPropertyChangedEventArgs<object> e) =>
+        ((DeviceModelNavigationViewModel)DataContext).SelectedItem = e.NewValue;
+
     private void ParameterDataGrid_OnCurrentCellChanged(object? sender, EventArgs e)
     {
         try

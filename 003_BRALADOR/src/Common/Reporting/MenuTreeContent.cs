@@ -25,6 +25,7 @@ using Paragraph = MigraDoc.DocumentObjectModel.Paragraph;
 using Section = MigraDoc.DocumentObjectModel.Section;
 using Table = MigraDoc.DocumentObjectModel.Tables.Table;
 using VerticalAlignment = MigraDoc.DocumentObjectModel.Tables.VerticalAlignment;
+using Unit = MigraDoc.DocumentObjectModel.Unit;
 
 namespace BRALADOR.Common.Reporting;
 
@@ -87,9 +88,7 @@ internal class MenuTreeContent
         var p = section.AddParagraph(title);
         p.Style = $"Heading{level + 2}";
         p.Format.KeepWithNext = true;
-        // The shading colour is queued on the application dispatcher with BeginInvoke, so it is
-        // assigned after this method returns rather than inline.
-        System.Windows.Application.Current.Dispatcher.BeginInvoke(new ThreadStart(delegate { p.Format.Shading.Color = Color.Parse(AssemblyConfig.GetBackground()); }));
+        p.Format.Shading.Color = Color.Parse(AssemblyConfig.GetBackground());
         p.Format.Font.Color = Colors.White;
         p.Format.Font.Bold = true;
         p.Format.LeftIndent = Size.TableCellPadding + Unit.FromCentimeter(level);
@@ -346,7 +345,7 @@ internal class MenuTreeContent
                         item.EnumListValue == Convert.ToUInt32(selectorParam.Value)).EnumListElement;
                     var selectorItem = parameter.Unit.SelectionItems.FirstOrDefault(item =>
                         item.Name == enumEntryName);
-                    if (selectorItem.Type == "static")
+                    if (selectorItem.Type == "Label")
                     {
                         unitString = selectorItem.Value;
                     }

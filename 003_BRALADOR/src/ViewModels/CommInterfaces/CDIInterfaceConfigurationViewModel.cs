@@ -31,7 +31,7 @@ namespace BRALADOR.ViewModels.CommInterfaces
             // Without an explicit configuration, the nested view model is a serial configuration
             // that carries the given modem name. The remaining arguments are passed through as
             // they are.
-            Configuration = new SerialConfigurationViewModel(modemName, "38400", "10000", 8, false, 2000, false, StopBits.One, 100);
+            Configuration = new SerialConfigurationViewModel(modemName, "", "38400", 8, false, 2000, false, StopBits.One, 100);
         }
 
         public CDIInterfaceConfigurationViewModel(IConfigurationViewModel configurationViewModel)
@@ -53,7 +53,7 @@ namespace BRALADOR.ViewModels.CommInterfaces
             Timeout = timeOut;
             // A null config gets a fresh serial configuration with an empty modem name, so callers
             // may leave the argument out.
-            Configuration = config ?? new SerialConfigurationViewModel("", "38400", "10000", 8, false, 2000, false, StopBits.One, 100);
+            Configuration = config ?? new SerialConfigurationViewModel("", "", "38400", 8, false, 2000, false, StopBits.One, 100);
         }
 
         /// <summary>
@@ -74,10 +74,10 @@ namespace BRALADOR.ViewModels.CommInterfaces
 
             var config = (BRALADOR.Models.CommInterface.Configuration)model.ConfigProperties["Configuration"];
             // The class name is built from the nested model's Prefix; for example, a Prefix of
-            // "Serial" gives SerialInterfaceConfigurationViewModel. Type.GetType with a name that
+            // "Serial" gives SerialConfigurationViewModel. Type.GetType with a name that
             // is not assembly-qualified searches only the calling assembly and mscorlib, and
             // returns null if nothing matches.
-            string fullName = "BRALADOR.ViewModels.CommInterfaces." + config.Prefix + "InterfaceConfigurationViewModel";
+            string fullName = "BRALADOR.ViewModels.CommInterfaces." + config.Prefix + "ConfigurationViewModel";
             object[] parameters = new object[] { config };
             Configuration = (IConfigurationViewModel)BRALADOR.Common.Factory.GetInstance(System.Type.GetType(fullName), parameters);
         }
@@ -86,6 +86,10 @@ namespace BRALADOR.ViewModels.CommInterfaces
         /// This is one static list shared by all instances, so a caller that changes the returned
         /// list changes it for every instance.
         /// </summary>
+        private const string serialString = "Serial";
+        private const string lANString = "LAN";
+        private const string adbString = "ADB";
+
         [Obfuscation(Exclude = true)]
         private static readonly List<string> supportedModemNames = new List<string>
         {

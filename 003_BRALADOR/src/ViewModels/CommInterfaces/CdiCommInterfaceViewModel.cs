@@ -8,8 +8,11 @@
  * and recorded on the parameter. OpenConnection must run first, because every other connection
  * method dereferences the client it creates.
  */
+using ConnectionException = Jalvirio.WATSON.ConnectionException;
+using Jalvirio.Watson.CommInterfaces;
 using Jalvirio.Watson.CommInterfaces.Cdi;
 using Jalvirio.Watson.TestObjects;
+using ParameterType = Jalvirio.WATSON.ParameterTypes;
 using BRALADOR.Common;
 using BRALADOR.Common.Exceptions;
 using BRALADOR.Common.Messaging;
@@ -89,10 +92,10 @@ namespace BRALADOR.ViewModels.CommInterfaces
 
         void UpdateConfiguration()
         {
-            // The view-model class name is composed from the stored prefix; for example, a Prefix
-            // of "CDIInterfaceConfiguration" yields
+            // The view-model class name is composed from the stored prefix, the full name of the
+            // interface type: "BRALADOR.ViewModels.CommInterfaces.CDIInterface" yields
             // "BRALADOR.ViewModels.CommInterfaces.CDIInterfaceConfigurationViewModel".
-            string className = "BRALADOR.ViewModels.CommInterfaces." + Model.Configuration.Prefix + "ViewModel";
+            string className = Model.Configuration.Prefix + "ConfigurationViewModel";
             object[] args = { Model.Configuration };
             System.Type type = System.Type.GetType(className);
             // Type.GetType with a name that is not assembly-qualified returns null when the type
@@ -198,7 +201,7 @@ namespace BRALADOR.ViewModels.CommInterfaces
                         LoggingMessage loginfo = new LoggingMessage(Jalvirio.Logging.LogLevel.Info, "Identified DUT as [" + BitConverter.ToString(result).Replace("-", ", ") + "]");
                         Application.Current.Dispatcher?.BeginInvoke(new Action(() => Messenger.Default.Send(loginfo)));
                     }
-                    catch (ConnectionException e)
+                    catch (CommInterfaceException e)
                     {
                         // Rewrapping lets the outer handler log it as an identification failure
                         // and close the port; the regex strips the leading exception type name
@@ -221,7 +224,7 @@ namespace BRALADOR.ViewModels.CommInterfaces
                 // still returns the dictionary afterwards.
                 CloseConnection();
             }
-            catch (ConnectionException e)
+            catch (CommInterfaceException e)
             {
                 LastLogMessage = new LoggingMessage(Jalvirio.Logging.LogLevel.Error, Regex.Replace(e.Message, @"^BRALADOR\.Common\.Exceptions\.ConnectionException:\s", "") + Environment.NewLine + e.StackTrace);
                 Application.Current.Dispatcher?.Invoke(() => Messenger.Default.Send(LastLogMessage));
@@ -256,7 +259,7 @@ namespace BRALADOR.ViewModels.CommInterfaces
                     Application.Current.Dispatcher?.BeginInvoke(new Action(() => Messenger.Default.Send(log)));
                 }
             }
-            catch (ConnectionException e)
+            catch (CommInterfaceException e)
             {
                 LastLogMessage = new LoggingMessage(Jalvirio.Logging.LogLevel.Error, Regex.Replace(e.Message, @"^BRALADOR\.Common\.Exceptions\.ConnectionException:\s", "") + Environment.NewLine + e.StackTrace);
                 Application.Current.Dispatcher?.Invoke(() => Messenger.Default.Send(LastLogMessage));

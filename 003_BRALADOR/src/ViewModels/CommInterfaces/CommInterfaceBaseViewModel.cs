@@ -13,6 +13,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 
 using BRALADOR.Common.Exceptions;
+using ConnectionException = Jalvirio.WATSON.ConnectionException;
 using BRALADOR.Common.Messaging;
 using BRALADOR.Common.Messaging.Messages;
 using BRALADOR.Models;

@@ -19,7 +19,9 @@ namespace BRALADOR.ViewModels.Helpers
                     {
                         name = name.Substring(0, name.Length - "ViewModel".Length);
 
-                        Type viewType = type.Assembly.GetTypes().FirstOrDefault(t => t.Name == name);
+                        // The view of FooViewModel is FooView, or Foo (AboutBox).
+                        Type viewType = type.Assembly.GetTypes().FirstOrDefault(t => t.Name == name + "View")
+                                        ?? type.Assembly.GetTypes().FirstOrDefault(t => t.Name == name);
                         if (viewType != null)
                         {
                             DependencyObject view = Activator.CreateInstance(viewType) as DependencyObject;

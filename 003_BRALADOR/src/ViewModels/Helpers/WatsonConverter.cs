@@ -1,4 +1,4 @@
-using Jalvirio.Watson.TestObjects;
+using ParameterType = Jalvirio.WATSON.ParameterTypes;
 using System;
 using System.Windows;
 
@@ -11,7 +11,7 @@ namespace BRALADOR.ViewModels.Helpers
             switch(parameterType)
             {
                 case DeviceModel_WS_FDC.ParameterType.UINT8:
-                    return ParameterType.UInt8;
+                    return ParameterType.Byte;
                 case DeviceModel_WS_FDC.ParameterType.UINT16:
                     return ParameterType.UInt16;
                 case DeviceModel_WS_FDC.ParameterType.UINT32:
@@ -19,7 +19,7 @@ namespace BRALADOR.ViewModels.Helpers
                 case DeviceModel_WS_FDC.ParameterType.UINT32ARRAY:
                     return ParameterType.Uint32Array;
                 case DeviceModel_WS_FDC.ParameterType.INT8:
-                    return ParameterType.Int8;
+                    return ParameterType.SByte;
                 case DeviceModel_WS_FDC.ParameterType.INT16:
                     return ParameterType.Int16;
                 case DeviceModel_WS_FDC.ParameterType.INT32:

@@ -16,7 +16,7 @@ using System.Linq;
 using BRALADOR.ViewModels.BaseClasses;
 using BRALADOR.ViewModels.Commands;
 using BRALADOR.ViewModels.Interfaces;
-using DeviceModel_WS_ZENRIVEX;
+using DeviceModel_WS_FDC;
 using System.Resources;
 using System.Windows.Input;
 
@@ -57,7 +57,7 @@ namespace BRALADOR.ViewModels.Project
             {
                 // Matches the model's text by the UI culture's two-letter language name, e.g. "en"
                 // under en-US. No match yields an empty label rather than null.
-                DeviceModel_WS_ZENRIVEX.Text text = this.Model.Labels.Texts.FirstOrDefault(x => x.LanguageCode.Equals(System.Threading.Thread.CurrentThread.CurrentUICulture.TwoLetterISOLanguageName));
+                DeviceModel_WS_FDC.Text text = this.Model.Labels.Texts.FirstOrDefault(x => x.LanguageCode.Equals(System.Threading.Thread.CurrentThread.CurrentUICulture.TwoLetterISOLanguageName));
                 return text == null ? "" : text.LongText;
             }
         }
@@ -107,7 +107,7 @@ namespace BRALADOR.ViewModels.Project
         /// <param name="menu">deserialized model to link</param>
         /// <param name="parent">parent item. null if root item</param>
         /// <param name="parameterSet">collection of IXCP parameter in the idle mode</param>
-        public MenuViewModel(DeviceModel_WS_ZENRIVEX.Menu menu, ITreeViewItemViewModel parent, List<ParameterViewModel> parameterSet) : base(parent)
+        public MenuViewModel(DeviceModel_WS_FDC.Menu menu, ITreeViewItemViewModel parent, List<ParameterViewModel> parameterSet) : base(parent)
         {
             // The model must be assigned first, since the property wrappers and the loops below
             // read it.
@@ -120,17 +120,17 @@ namespace BRALADOR.ViewModels.Project
             string ColumnHeader2 = GetStringFromResources("braladorTable_Header_Flag");
             // The check compares exact runtime types, and a single DiagnosticSetting item switches
             // the whole menu into table mode.
-            DeviceModel_WS_ZENRIVEX.Item diagElement = this.Model.Items.FirstOrDefault(item => item.GetType() == typeof(DeviceModel_WS_ZENRIVEX.DiagnosticSetting));
+            DeviceModel_WS_FDC.Item diagElement = this.Model.Items.FirstOrDefault(item => item.GetType() == typeof(DeviceModel_WS_FDC.DiagnosticSetting));
             if (diagElement != null)
             {
-                foreach (DeviceModel_WS_ZENRIVEX.Item item in this.Model.Items)
+                foreach (DeviceModel_WS_FDC.Item item in this.Model.Items)
                 {
                     // Each row gets an empty name, and its TableHeader is the item's label in the
                     // current UI language. The object initializer runs after the row's own
                     // constructor has built its value labels.
-                    MenuEntries.Add(new TableEntryViewModel("", (DeviceModel_WS_ZENRIVEX.DiagnosticSetting)item)
+                    MenuEntries.Add(new TableEntryViewModel("", (DeviceModel_WS_FDC.DiagnosticSetting)item)
                     {
-                        TableHeader = ((DeviceModel_WS_ZENRIVEX.DiagnosticSetting)item).Labels.Texts.First(x => x.LanguageCode == System.Threading.Thread.CurrentThread.CurrentUICulture.TwoLetterISOLanguageName)?.LongText,
+                        TableHeader = ((DeviceModel_WS_FDC.DiagnosticSetting)item).Labels.Texts.First(x => x.LanguageCode == System.Threading.Thread.CurrentThread.CurrentUICulture.TwoLetterISOLanguageName)?.LongText,
                         ColumnHeader1 = ColumnHeader1,
                         ColumnHeader2 = ColumnHeader2
                     });
@@ -139,11 +139,11 @@ namespace BRALADOR.ViewModels.Project
             }
             else
             {
-                foreach (DeviceModel_WS_ZENRIVEX.Item menuEntry in this.Model.Items)
+                foreach (DeviceModel_WS_FDC.Item menuEntry in this.Model.Items)
                 {
                     // The three type checks are independent ifs, so an item that matches none of
                     // them is skipped and adds no entry.
-                    if (menuEntry is DeviceModel_WS_ZENRIVEX.ParameterReference)
+                    if (menuEntry is DeviceModel_WS_FDC.ParameterReference)
                     {
                         // Matches the item's Name against UniqueName, and List.Find returns the
                         // first match. The same ParameterViewModel instance can therefore appear
@@ -155,19 +155,19 @@ namespace BRALADOR.ViewModels.Project
 
                         }
                     }
-                    if (menuEntry is DeviceModel_WS_ZENRIVEX.Menu)
+                    if (menuEntry is DeviceModel_WS_FDC.Menu)
                     {
                         // Recursion: the child receives this menu as its parent and the same
                         // parameterSet, and builds its whole subtree before it is added here.
-                        MenuViewModel newMenu = new MenuViewModel((DeviceModel_WS_ZENRIVEX.Menu)menuEntry, this, parameterSet);
+                        MenuViewModel newMenu = new MenuViewModel((DeviceModel_WS_FDC.Menu)menuEntry, this, parameterSet);
                         this.MenuEntries.Add(newMenu);
                         // Only submenus go into Children, so the tree view shows menus while
                         // MenuEntries lists everything.
                         this.Children.Add(newMenu);
                     }
-                    if (menuEntry is DeviceModel_WS_ZENRIVEX.Button)
+                    if (menuEntry is DeviceModel_WS_FDC.Button)
                     {
-                        this.MenuEntries.Add(new ButtonViewModel((DeviceModel_WS_ZENRIVEX.Button)menuEntry, this));
+                        this.MenuEntries.Add(new ButtonViewModel((DeviceModel_WS_FDC.Button)menuEntry, this));
                     }
                 }
             }

@@ -42,8 +42,8 @@ namespace BRALADOR.ViewModels.Project
         /// diagnostic behaviour item
         /// </summary>
         [DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-        private DeviceModel_WS_ZENRIVEX.DiagnosticStatusItem _diagnosticBehaviourSetting;
-        public DeviceModel_WS_ZENRIVEX.DiagnosticStatusItem DiagnosticBehaviourSetting
+        private DeviceModel_WS_FDC.DiagnosticStatusItem _diagnosticBehaviourSetting;
+        public DeviceModel_WS_FDC.DiagnosticStatusItem DiagnosticBehaviourSetting
         {
             get { return this._diagnosticBehaviourSetting; }
             set { this._diagnosticBehaviourSetting = value; }
@@ -53,8 +53,8 @@ namespace BRALADOR.ViewModels.Project
         /// diagnostic status signal item
         /// </summary>
         [DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
-        private DeviceModel_WS_ZENRIVEX.DiagnosticStatusItem _statusSignalSetting;
-        public DeviceModel_WS_ZENRIVEX.DiagnosticStatusItem StatusSignalSetting
+        private DeviceModel_WS_FDC.DiagnosticStatusItem _statusSignalSetting;
+        public DeviceModel_WS_FDC.DiagnosticStatusItem StatusSignalSetting
         {
             get { return this._statusSignalSetting; }
             set { this._statusSignalSetting = value; }
@@ -148,7 +148,7 @@ namespace BRALADOR.ViewModels.Project
         /// </summary>
         /// <param name="name">Name of the item</param>
         /// <param name="diagnosticSetting">associated diagnostic item from deserialized model</param>
-        public TableEntryViewModel(string name, DeviceModel_WS_ZENRIVEX.DiagnosticSetting diagnosticSetting)
+        public TableEntryViewModel(string name, DeviceModel_WS_FDC.DiagnosticSetting diagnosticSetting)
         {
             // Every invocation of the command is routed to OnSelectedItemChangedCommand, with the
             // command parameter passed through as data.
@@ -164,7 +164,7 @@ namespace BRALADOR.ViewModels.Project
 
             // Labels for column one come from the behaviour item's enum list, kept in list order.
             this.EnumListLabels1 = new List<EnumListItemLabels>();
-            foreach (DeviceModel_WS_ZENRIVEX.EnumListItem enumListItem in diagnosticSetting.DiagnosticBehaviour.EnumList)
+            foreach (DeviceModel_WS_FDC.EnumListItem enumListItem in diagnosticSetting.DiagnosticBehaviour.EnumList)
             {
                 // Entries with no Labels are skipped, so this list can hold fewer entries than
                 // EnumList.
@@ -184,7 +184,7 @@ namespace BRALADOR.ViewModels.Project
 
             // Column two is built the same way, from the status signal item's enum list.
             this.EnumListLabels2 = new List<EnumListItemLabels>();
-            foreach (DeviceModel_WS_ZENRIVEX.EnumListItem enumListItem in diagnosticSetting.StatusSignal.EnumList)
+            foreach (DeviceModel_WS_FDC.EnumListItem enumListItem in diagnosticSetting.StatusSignal.EnumList)
             {
                 if (enumListItem.Labels == null)
                 {
