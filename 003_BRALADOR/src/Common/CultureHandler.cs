@@ -1,15 +1,15 @@
 /*
- * Applies the language chosen in the settings ("Fr" or "En", any case) to the current thread as
- * fr-FR or en-US. The settings come from the registered settings view model, else from
- * Settings.xml; before either exists the language is English.
+ * Applies the language stored in the settings (Settings.xml, element SelectedLanguage: "Fr" or
+ * "En", any case) to the current thread as fr-FR or en-US. Before any settings exist the language
+ * is English. A new language is stored at once and takes effect on the restart the settings page
+ * asks for.
  */
 using System;
 using System.Globalization;
 using System.IO;
 using System.Threading;
+using System.Xml;
 using BRALADOR.Common.Resources;
-using BRALADOR.Models;
-using BRALADOR.ViewModels;
 
 namespace BRALADOR.Common
 {
@@ -21,8 +21,7 @@ namespace BRALADOR.Common
         /// </summary>
         public static CultureInfo UpdateDefinedCulture(bool startup = false)
         {
-            string language = ViewModelProvider.GetInstance<ApplicationSettingsViewModel>()?.SelectedLanguage ?? StoredLanguage();
-            var culture = CultureInfo.GetCultureInfo(string.Equals(language, "Fr", StringComparison.OrdinalIgnoreCase) ? "fr-FR" : "en-US");
+            var culture = CultureInfo.GetCultureInfo(string.Equals(StoredLanguage(), "Fr", StringComparison.OrdinalIgnoreCase) ? "fr-FR" : "en-US");
 
             Thread.CurrentThread.CurrentCulture = culture;
             Thread.CurrentThread.CurrentUICulture = culture;
@@ -36,12 +35,14 @@ namespace BRALADOR.Common
 
         private static string StoredLanguage()
         {
-            var file = new FileInfo(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), Strings.SettingsPath, "Settings.xml"));
+            string path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), Strings.SettingsPath, "Settings.xml");
             try
             {
-                return file.Exists ? XmlSerializer.Deserialize<ApplicationSettings>(file).SelectedLanguage : null;
+                var settings = new XmlDocument();
+                settings.Load(path);
+                return settings.DocumentElement?["SelectedLanguage"]?.InnerText;
             }
-            catch (InvalidOperationException)
+            catch (Exception exception) when (exception is IOException || exception is XmlException || exception is UnauthorizedAccessException)
             {
                 return null;
             }

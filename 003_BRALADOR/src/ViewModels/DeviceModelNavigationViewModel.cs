@@ -126,6 +126,7 @@ namespace BRALADOR.ViewModels
             // The messenger delivers SelectDefaultItemInDeviceModelMessage here to reselect the
             // current mode's default menu.
             Messenger.Default.Register<SelectDefaultItemInDeviceModelMessage>(this,OnSelectDefaultItemInDeviceModelMessage);
+            Messenger.Default.Register<WriteDiagnosticSettingBit>(this, OnWriteDiagnosticSettingBit);
         }
 
         #endregion
@@ -283,9 +284,8 @@ namespace BRALADOR.ViewModels
                         }
                         else
                         {
-                            // Sends the grid collection itself as the message payload to any
-                            // receiver registered for that type.
-                            Messenger.Default.Send(MenuParameters);
+                            // Hands the grid's entries to the communication for the cyclic menu read.
+                            Messenger.Default.Send(new UpdateMenuParamCyclicListMessage { MessageData = MenuParameters });
 
                             // Reads every parameter the menu's visibility rules depend on, keyed
                             // by name; Dictionary.Add throws if the same name is listed twice.
@@ -778,6 +778,29 @@ namespace BRALADOR.ViewModels
         /// Splits each byte into two values, low nibble first and then high nibble, so the output
         /// is twice as long as the input. For example, 0x5A becomes 0x0A followed by 0x05.
         /// </summary>
+        /// <summary>
+        /// A diagnostic table edit: reads the bitmap of the edited column (behaviour or status
+        /// signal), sets the setting's nibble at Byte*8+Bit (in SwapNibbles order: an even position
+        /// is the low nibble of its byte) and writes the bitmap back.
+        /// </summary>
+        private void OnWriteDiagnosticSettingBit(object message)
+        {
+            var argument = (WriteDiagnosticSettingBitMessageArguments)((WriteDiagnosticSettingBit)message).MessageData;
+            var bitmap = DeviceModelViewModel[0].GetParameterViewModel(argument.ParameterName == "ColumnValue1" ? "DiagnosticBehaviourParameter" : "StatusSignalParameter");
+            Messenger.Default.Send(new ReadSingleParameterMessage { MessageData = bitmap });
+
+            var bytes = (byte[])((byte[])bitmap.Value).Clone();
+            int position = argument.DiagnosticSetting.Byte * 8 + argument.DiagnosticSetting.Bit;
+            int shift = position % 2 == 0 ? 0 : 4;
+            bytes[position / 2] = (byte)((bytes[position / 2] & ~(0x0F << shift)) | ((argument.Value & 0x0F) << shift));
+            bitmap.Value = bytes;
+            Messenger.Default.Send(new WriteSingleParameterMessage
+            {
+                MessageData = new WriteSingleParameterMessageArguments { Parameter = bitmap },
+                FailCallback = _ => Messenger.Default.Send(new ReadSingleParameterMessage { MessageData = bitmap })
+            });
+        }
+
         private List<byte> SwapNibbles(byte[] byteArray)
         {
             List<byte> output = new List<byte>();

@@ -294,9 +294,9 @@ namespace BRALADOR.ViewModels
                     commInterface.ReadParameter(gantModel);
                     deviceModel.EnpDeviceTagRoot = gantModel.Value.ToString().TrimEnd(); //remove the /0 when convert the int[] to string
 
-                    // The identification must contain a "Build" entry, otherwise the indexer
+                    // The identification must contain a "DeviceRevision" entry, otherwise the indexer
                     // throws KeyNotFoundException.
-                    string buildHash = ((Dictionary<string, string>)identificationDictionary)["Build"];
+                    string buildHash = ((Dictionary<string, string>)identificationDictionary)["DeviceRevision"];
                     if (buildHash == "0000000000000000")
                         deviceModel.DeviceRevisionRoot = "";
                     else

@@ -872,9 +872,9 @@ namespace BRALADOR.ViewModels
 
                 foreach (string currentResourceName in Assembly.GetExecutingAssembly().GetManifestResourceNames())
                 {
-                    // Only resource names containing this exact text are read; every other
-                    // resource is skipped.
-                    if (!currentResourceName.Contains("xml})"))
+                    // Only the XML resources (the device models) are read; every other resource
+                    // is skipped.
+                    if (!currentResourceName.EndsWith(".xml"))
                     {
                         continue;
                     }
@@ -987,15 +987,15 @@ namespace BRALADOR.ViewModels
                 mappedItemMatched = mappedModels.DeviceModels.FirstOrDefault(item => item.ExpandedDeviceType == expandedDeviceType &&
                                                                                      item.DeviceRevision.ToString() == deviceRevision);
             }
-            // if mobile network protocol is used
-            else if (IdentificationInfos["DeviceType"] == "MobileNetwork")
+            // if mobile network protocol, or another protocol of the mapping (CDI), is used
+            else if (DeviceIdentificationMapping.DeviceModelMappings.Exists(item => item.Protocol == IdentificationInfos["DeviceType"]))
             {
                 // Mobile network devices must match on all four values, and each is compared as a
                 // string. A mapping ModuleId of 7 matches an identification value "7" but not
                 // "07".
                 string moduleId = IdentificationInfos["ModuleId"];
 
-                DeviceModelMapping mappedModels = DeviceIdentificationMapping.DeviceModelMappings.Find(item => item.Protocol == "MobileNetwork");
+                DeviceModelMapping mappedModels = DeviceIdentificationMapping.DeviceModelMappings.Find(item => item.Protocol == IdentificationInfos["DeviceType"]);
 
                 mappedItemMatched = mappedModels.DeviceModels.FirstOrDefault(item => item.ModuleId.ToString() == moduleId &&
                                                                                      item.DeviceRevision.ToString() == deviceRevision &&

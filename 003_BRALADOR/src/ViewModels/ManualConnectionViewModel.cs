@@ -529,7 +529,7 @@ namespace BRALADOR.ViewModels
                 catch (Exception e)
                 {
                     // Clears the busy status but leaves the snackbar log hidden. Exceptions from
-                    // IdentifyDevice, such as a missing HWREV key, also end up here.
+                    // IdentifyDevice, such as a missing DeviceRevision key, also end up here.
                     Messenger.Default.Send(new CommunicationStatusMessage() { MessageData = false });
                     var message = new LoggingMessage(e);
                     Messenger.Default.Send(message);
@@ -550,7 +550,7 @@ namespace BRALADOR.ViewModels
         /// <summary>
         /// Asks MainWindowViewModel for a model matching the identification. For an unknown device
         /// it publishes a status that carries the main window's communication interface. For a
-        /// known device it reads the "UserData tag" parameter over the live connection and records
+        /// known device it reads the tag parameter "001" over the live connection and records
         /// the tag and hardware revision before opening the model.
         /// </summary>
         private void IdentifyDevice(object identificationDictionary)
@@ -575,13 +575,13 @@ namespace BRALADOR.ViewModels
             }
             else
             {
-                ParameterViewModel obj = deviceModelViewModelMatched.GetParameterViewModel(@"UserData tag");
+                ParameterViewModel obj = deviceModelViewModelMatched.GetParameterViewModel(@"001");
                 commInterface.ReadParameter(obj);
                 // Trailing blanks are trimmed from the tag. A null Value throws here.
                 deviceModelViewModelMatched.EnpDeviceTagRoot = obj.Value.ToString().TrimEnd();
 
-                // Throws KeyNotFoundException when the identification has no HWREV entry.
-                string rev = ((Dictionary<string, string>)identificationDictionary)[@"HWREV"];
+                // Throws KeyNotFoundException when the identification has no DeviceRevision entry.
+                string rev = ((Dictionary<string, string>)identificationDictionary)[@"DeviceRevision"];
                 deviceModelViewModelMatched.DeviceRevision = rev;
                 // A revision of "255" yields an empty revision root; any other value is prefixed,
                 // for example "3" gives "rev3".
@@ -652,9 +652,9 @@ namespace BRALADOR.ViewModels
                 Task.Factory.StartNew(delegate
                 {
                     Messenger.Default.Send(new CommunicationStatusMessage() { MessageData = true });
-                    ParameterViewModel obj = deviceModelViewModelMatched.GetParameterViewModel(@"UserData tag");
+                    ParameterViewModel obj = deviceModelViewModelMatched.GetParameterViewModel(@"001");
                     CommInterface.ReadParameter(obj);
-                    deviceModelViewModelMatched.DeviceInternalName = obj.Value.ToString().TrimEnd();
+                    deviceModelViewModelMatched.EnpDeviceTagRoot = obj.Value.ToString().TrimEnd();
                     DeviceIdentificationStatus deviceIdentStatus = new DeviceIdentificationStatus
                     {
                         CommInterface = CommInterface,

@@ -131,31 +131,31 @@ internal class MenuTreeContent
         var col1Name = GetStringFromResources("Index");
         var col2Name = GetStringFromResources("BatteryPowered");
 
-        foreach (var tableEntry in updatedMenuEntries)
+        foreach (var (tableEntryViewModel, columnLabel1, columnLabel2) in updatedMenuEntries)
         {
-            var tableEntryViewModel = tableEntry as TableEntryViewModel;
-
             AddTableTitle(section, tableEntryViewModel.TableHeader, (short)(menuViewModel.Level + 1));
             var table = section.AddTable();
             FormatTable(table, (short)(menuViewModel.Level + 1));
             AddColumnsAndHeaders(table, (short)(menuViewModel.Level + 1), col1Name,
-                tableEntryViewModel.ColumnValue1.ToString());
+                columnLabel1);
             AddColumnsAndHeaders(table, (short)(menuViewModel.Level + 1), col2Name,
-                tableEntryViewModel.ColumnValue2.ToString());
+                columnLabel2);
         }
     }
 
     /// <summary>
-    /// Reads both packed device parameters once, then fills ColumnValue1 and ColumnValue2 on every
-    /// TableEntryViewModel in place; the same collection is returned.
+    /// Reads both packed device parameters (the bitmaps of the session's table) once, then gives
+    /// the labels of both columns for every TableEntryViewModel; the entries themselves keep their
+    /// values.
     /// </summary>
-    private ObservableCollection<IMenuEntryViewModel> UpdateTableEntryViewModels(
+    private List<(TableEntryViewModel, string, string)> UpdateTableEntryViewModels(
         ObservableCollection<IMenuEntryViewModel> menuEntries)
     {
+        var rows = new List<(TableEntryViewModel, string, string)>();
         var deviceModel = ViewModelProvider.GetInstance<DeviceModelNavigationViewModel>().DeviceModelViewModel[0];
-        var statisticsWriteEnableVm = deviceModel.GetParameterViewModel("StatisticsWriteEnable");
+        var statisticsWriteEnableVm = deviceModel.GetParameterViewModel("DiagnosticBehaviourParameter");
         ViewModelProvider.GetInstance<CommunicationViewModel>().ReadSingleParameter(statisticsWriteEnableVm);
-        var event7WriteEnaForSerVital1 = deviceModel.GetParameterViewModel("Event7WriteEnaForSerVital1");
+        var event7WriteEnaForSerVital1 = deviceModel.GetParameterViewModel("StatusSignalParameter");
         ViewModelProvider.GetInstance<CommunicationViewModel>().ReadSingleParameter(event7WriteEnaForSerVital1);
 
         foreach (var menuEntry in menuEntries)
@@ -181,14 +181,13 @@ internal class MenuTreeContent
                 // EnumListValueLabel to pick the display label.
                 byte column1Value = column1Bits[bitIndex1];
                 byte column2Value = column2Bits[bitIndex2];
-                tableEntryViewModel.ColumnValue1 = tableEntryViewModel.EnumListLabels1
-                    .Find(enumItems => enumItems.EnumListValueLabel == column1Value).EnumListElementLabel;
-                tableEntryViewModel.ColumnValue2 = tableEntryViewModel.EnumListLabels2
-                    .Find(enumItems => enumItems.EnumListValueLabel == column2Value).EnumListElementLabel;
+                rows.Add((tableEntryViewModel,
+                    tableEntryViewModel.EnumListLabels1.Find(enumItems => enumItems.EnumListValueLabel == column1Value).EnumListElementLabel,
+                    tableEntryViewModel.EnumListLabels2.Find(enumItems => enumItems.EnumListValueLabel == column2Value).EnumListElementLabel));
             }
         }
 
-        return menuEntries;
+        return rows;
     }
 
     /// <summary>

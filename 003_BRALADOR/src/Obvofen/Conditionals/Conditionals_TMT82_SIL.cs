@@ -529,9 +529,9 @@ namespace Obvofen.Conditionals
         }
 
         /// <summary>
-        /// And-chain: Sensor_Type_Sel must differ from 4, then IsUnit_Ohm requires CJ_Unit 37. With
-        /// Sensor_Type_Sel 4 the unit is never read and the result is false. Example:
-        /// Sensor_Type_Sel 2 with CJ_Unit 37 gives true; Sensor_Type_Sel 4 with CJ_Unit 37 gives
+        /// And-chain: Sensor_Type_Sel2 must differ from 4, then IsUnit_Ohm requires CJ_Unit 37. With
+        /// Sensor_Type_Sel2 4 the unit is never read and the result is false. Example:
+        /// Sensor_Type_Sel2 2 with CJ_Unit 37 gives true; Sensor_Type_Sel2 4 with CJ_Unit 37 gives
         /// false.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -539,7 +539,7 @@ namespace Obvofen.Conditionals
         {
             bool decCustConditional = false;
 
-            decCustConditional = !((Convert.ToByte(parameters["Sensor_Type_Sel"].Value)) == 4);
+            decCustConditional = !((Convert.ToByte(parameters["Sensor_Type_Sel2"].Value)) == 4);
             if (decCustConditional == true)
             {
                 decCustConditional = IsUnit_Ohm(parameters);
@@ -745,9 +745,9 @@ namespace Obvofen.Conditionals
         }
 
         /// <summary>
-        /// And-chain: Sensor_Type_Sel must not be 4, then CJ_Unit must be 32 to 35 through
+        /// And-chain: Sensor_Type_Sel2 must not be 4, then CJ_Unit must be 32 to 35 through
         /// IsUnit_Temperature. Unlike IsSensorType1_RTDValid and the two TCValid rules, this can be
-        /// false for a temperature unit when Sensor_Type_Sel is 4. It reads Sensor_Type_Sel, the
+        /// false for a temperature unit when Sensor_Type_Sel2 is 4. It reads Sensor_Type_Sel2, the
         /// same gate key IsSensorType2_OhmValid uses.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -755,7 +755,7 @@ namespace Obvofen.Conditionals
         {
             bool decCustConditional = false;
 
-            decCustConditional = !((Convert.ToByte(parameters["Sensor_Type_Sel"].Value)) == 4);
+            decCustConditional = !((Convert.ToByte(parameters["Sensor_Type_Sel2"].Value)) == 4);
             if (decCustConditional == true)
             {
                 decCustConditional = IsUnit_Temperature(parameters);

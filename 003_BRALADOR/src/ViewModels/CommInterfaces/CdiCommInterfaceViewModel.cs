@@ -162,10 +162,13 @@ namespace BRALADOR.ViewModels.CommInterfaces
                         // Clearing is needed on reconnect because Dictionary.Add throws on a
                         // duplicate key.
                         identificationParameters.Clear();
-                        identificationParameters.Add("Driver", Type);
-                        identificationParameters.Add("PartNum", BitConverter.ToUInt16(readBytes.GetRange(0, 2).ToArray(), 0).ToString());
-                        // A single byte is shown as two hex digits, so 0x0A becomes "0A".
-                        identificationParameters.Add("Slot", BitConverter.ToString(readBytes.GetRange(2, 1).ToArray()));
+                        // The keys are those FindDeviceModel, the connect pages and the status page
+                        // read: the interface type is the protocol of the identification mapping.
+                        identificationParameters.Add("DeviceType", Type);
+                        identificationParameters.Add("Extended", "True");
+                        identificationParameters.Add("ModuleId", BitConverter.ToUInt16(readBytes.GetRange(0, 2).ToArray(), 0).ToString());
+                        // The slot byte is the device revision, in decimal.
+                        identificationParameters.Add("DeviceRevision", readBytes[2].ToString());
 
                         byte[] serialNumberBytes;
                         try
@@ -188,13 +191,13 @@ namespace BRALADOR.ViewModels.CommInterfaces
                         string firmwareVersion = BitConverter.ToUInt32(readBytes.GetRange(3, 4).ToArray(), 0).ToString().PadLeft(6, '0');
                         firmwareVersion = string.Join(".", Enumerable.Range(0, firmwareVersion.Length / 2).Select(i => firmwareVersion.Substring(i * 2, 2)));
 
-                        identificationParameters.Add("SwVersion", firmwareVersion);
+                        identificationParameters.Add("SystemVersion", firmwareVersion);
 
                         // Characters 0–1 and 3–4 are the first two pairs, skipping the dot;
                         // int.Parse drops leading zeros, so "01.02.03" gives major "1" and minor
                         // "2".
-                        identificationParameters.Add("MajorRevision", int.Parse(firmwareVersion.Substring(0, 2)).ToString());
-                        identificationParameters.Add("MinorRevision", int.Parse(firmwareVersion.Substring(3, 2)).ToString());
+                        identificationParameters.Add("DeviceMainReleaseVersion", int.Parse(firmwareVersion.Substring(0, 2)).ToString());
+                        identificationParameters.Add("DeviceMajorReleaseVersion", int.Parse(firmwareVersion.Substring(3, 2)).ToString());
 
                         // The message is built before BeginInvoke, so the queued send does not
                         // block the serial thread; the raw bytes are shown as "01, 02, …".

@@ -130,7 +130,7 @@ namespace BRALADOR.ViewModels.Project
                     // constructor has built its value labels.
                     MenuEntries.Add(new TableEntryViewModel("", (DeviceModel_WS_FDC.DiagnosticSetting)item)
                     {
-                        TableHeader = ((DeviceModel_WS_FDC.DiagnosticSetting)item).Labels.Texts.First(x => x.LanguageCode == System.Threading.Thread.CurrentThread.CurrentUICulture.TwoLetterISOLanguageName)?.LongText,
+                        TableHeader = ((DeviceModel_WS_FDC.DiagnosticSetting)item).Labels.Texts.FirstOrDefault(x => x.LanguageCode == System.Threading.Thread.CurrentThread.CurrentUICulture.TwoLetterISOLanguageName)?.LongText,
                         ColumnHeader1 = ColumnHeader1,
                         ColumnHeader2 = ColumnHeader2
                     });

@@ -166,7 +166,7 @@ namespace BRALADOR.ViewModels.Project
                     enumListItemLabels.EnumListElementLabel =
                         item.Labels.Texts.FirstOrDefault(
                             x => x.LanguageCode.Equals(Thread.CurrentThread.CurrentUICulture.TwoLetterISOLanguageName))
-                            .LongText;
+                            ?.LongText;
                 }
                 // Pairs the label with the raw enum value so that a selected label can be compared
                 // against Value in OnSelectedValueChangedCommand.
@@ -287,9 +287,9 @@ namespace BRALADOR.ViewModels.Project
 
                     this.Unit = new Unit
                     {
-                        Type = this.Model.Minimum.Type,
+                        Type = this.Model.Unit.Type,
                         SelectionItems = unitSelectorEntrys,
-                        SelectorParameter = this.Model.Minimum.SelectorParameter
+                        SelectorParameter = this.Model.Unit.SelectorParameter
                     };
                 }
 
@@ -325,7 +325,7 @@ namespace BRALADOR.ViewModels.Project
                 enumListItemLabels.EnumListElementLabel =
                     item.Labels.Texts.FirstOrDefault(
                         x => x.LanguageCode.Equals(Thread.CurrentThread.CurrentUICulture.TwoLetterISOLanguageName))
-                        .LongText;
+                        ?.LongText;
                 enumListItemLabels.EnumListValueLabel = item.EnumListValue;
 
                 this.EnumListLabels.Add(enumListItemLabels);
@@ -1144,6 +1144,9 @@ namespace BRALADOR.ViewModels.Project
                     return BitConverter.GetBytes(Convert.ToUInt32(this.Value));
                 case ParameterType.t_bitEnum:
                     return BitConverter.GetBytes(Convert.ToUInt64(this.Value));
+                // Byte arrays (the diagnostic bitmaps) are kept as their bytes.
+                case ParameterType.BYTEARRAY:
+                    return (byte[])this.Value;
                 default:
                     throw new InvalidEnumArgumentException();
             }
