@@ -78,9 +78,9 @@ public partial class ApplicationSettings : ModelBase
         WindowHeight = 1080.0;
         WindowWidth = 1920.0;
         WindowState = WindowState.Maximized;
-        SelectedLanguage = "en";
-        SelectedMode = "BasicMode";
-        SelectedConnectionModeVisibility = "SingleDevice";
+        SelectedLanguage = "En";
+        SelectedMode = "MODE_SHORT_BASIC_MODE";
+        SelectedConnectionModeVisibility = "ALWAYS_VISIBLE";
     }
 
     /// <summary>
@@ -94,9 +94,9 @@ public partial class ApplicationSettings : ModelBase
         WindowHeight = 1080.0;
         WindowWidth = 1920.0;
         WindowState = WindowState.Maximized;
-        SelectedLanguage = "en";
-        SelectedMode = "BasicMode";
-        SelectedConnectionModeVisibility = "SingleDevice";
+        SelectedLanguage = "En";
+        SelectedMode = "MODE_SHORT_BASIC_MODE";
+        SelectedConnectionModeVisibility = "ALWAYS_VISIBLE";
 
         Location = location;
     }

@@ -2,6 +2,7 @@ using BRALADOR.ViewModels.BaseClasses;
 using BRALADOR.ViewModels.Commands;
 using BRALADOR.ViewModels.Interfaces;
 using System.Diagnostics;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Input;
 
@@ -25,6 +26,8 @@ namespace BRALADOR.ViewModels
             aboutText = CustomerResources.AssemblyConfig.GetAboutText();
 
             productOwner = "Northwind Fabrication";
+            // The build server's page of this build, when the build named one.
+            jenkinsUrl = Assembly.GetExecutingAssembly().GetCustomAttributes<AssemblyMetadataAttribute>().FirstOrDefault(attribute => attribute.Key == "BuildUrl")?.Value;
 
             // Both commands depend on their parameter or on property state, not on constructor
             // arguments, so the view decides what gets closed.

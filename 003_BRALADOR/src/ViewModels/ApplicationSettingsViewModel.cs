@@ -383,13 +383,12 @@ namespace BRALADOR.ViewModels
                 {
                     ((Models.ApplicationSettings)this.Model).SelectedMode = value;
 
-                    // The expert-mode message then carries true for any mode other than
-                    // "MODE_SHORT_EXPERT_MODE". Choosing basic mode sends true, and choosing
-                    // expert mode sends false.
+                    // The expert-mode message then carries true for expert mode
+                    // ("MODE_SHORT_EXPERT_MODE") and false for basic mode.
                     this.OnPropertyChanged("SelectedMode");
 
                     // Let main window know to update view
-                    Messenger.Default.Send<ControlExpertModeVisibility>(new ControlExpertModeVisibility() { MessageData = this.SelectedMode != "MODE_SHORT_EXPERT_MODE" });
+                    Messenger.Default.Send<ControlExpertModeVisibility>(new ControlExpertModeVisibility() { MessageData = this.SelectedMode == "MODE_SHORT_EXPERT_MODE" });
 
                     // Open active session
                     System.Threading.Tasks.Task.Factory.StartNew(() => 

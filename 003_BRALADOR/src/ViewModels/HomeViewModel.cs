@@ -56,9 +56,9 @@ namespace BRALADOR.ViewModels
             // value read from settings below.
             Messenger.Default.Register<ControlManualModeConnectionButtonVisibility>(this, OnControlManualModeConnectionButtonVisibility);
 
-            // Manual mode is offered only when the setting text equals "Show" exactly; string ==
-            // compares ordinally and is case-sensitive.
-            IsManualModePossible = ViewModelProvider.GetInstance<MainWindowViewModel>().ApplicationSettingsViewModel.SelectedConnectionModeVisibility == @"Show";
+            // Manual mode is offered unless the setting limits it to expert mode, as the settings
+            // announce it.
+            IsManualModePossible = ViewModelProvider.GetInstance<MainWindowViewModel>().ApplicationSettingsViewModel.SelectedConnectionModeVisibility != "ONLY_EXPERT_MODE";
 
         }
 

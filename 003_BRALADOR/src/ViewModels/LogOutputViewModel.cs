@@ -51,6 +51,14 @@ namespace BRALADOR.ViewModels
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void AddCommunicationMessage(LoggingMessage message)
         {
+            // The list is bound to the view, so it changes on the UI thread only.
+            var dispatcher = Application.Current?.Dispatcher;
+            if (dispatcher != null && !dispatcher.CheckAccess())
+            {
+                dispatcher.Invoke(() => AddCommunicationMessage(message));
+                return;
+            }
+
             // The current display mode is copied onto the message when it arrives, so a later
             // toggle does not change this value through this method.
             message.ToHexFormat = ShowHexadecimal;
@@ -193,8 +201,10 @@ namespace BRALADOR.ViewModels
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void OnToogleHexDecCommand(object value)
         {
-            // Only the flag changes here, and the setter raises a change notification for it.
+            // The flag applies to the messages shown and to those that arrive later.
             ShowHexadecimal = !ShowHexadecimal;
+            foreach (var message in CommunicationReport)
+                message.ToogleFormat(ShowHexadecimal);
         }
 
         /// <summary>

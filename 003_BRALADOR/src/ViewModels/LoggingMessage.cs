@@ -46,6 +46,10 @@ namespace BRALADOR.ViewModels
         /// text until a value is assigned.
         /// </summary>
         protected string addressLog;
+        /// <summary>
+        /// The CDI address (block, parameter) of a parameter message, shown by AddressLog.
+        /// </summary>
+        protected uint? address;
 
         #endregion Fields
 
@@ -61,9 +65,10 @@ namespace BRALADOR.ViewModels
         public LoggingMessage(ParameterViewModel parameter, byte[] rawValue, string text, short responseCode)
         {
             addressLog = "";
-            // Parameter failures are always logged at Error, while the exception constructors use
-            // Fatal.
-            loglevel = LogLevel.Error;
+            address = ((uint)parameter.BlockIndex << 16) | parameter.ParameterIndex;
+            // A parameter read or write is logged at Info, a failed one (non-zero response code)
+            // at Error, while the exception constructors use Fatal.
+            loglevel = responseCode == 0 ? LogLevel.Info : LogLevel.Error;
             time = DateTime.Now;
             // The short response code is stored as decimal text, e.g. -3 becomes "-3".
             errorcode = responseCode.ToString();
@@ -181,11 +186,11 @@ namespace BRALADOR.ViewModels
         {
             get
             {
-                // An empty stored address shows just the "0x" prefix, and any other stored text is
-                // returned unchanged.
+                // An empty stored address shows the parameter's address (block, parameter) in hex or
+                // decimal, and any other stored text is returned unchanged.
                 if (addressLog == "")
                 {
-                    return ToHexFormat ? "0x" : "0x";
+                    return address == null ? "" : ToHexFormat ? $"0x{address:X8}" : address.ToString();
                 }
                 else
                 {
@@ -210,10 +215,10 @@ namespace BRALADOR.ViewModels
             ToHexFormat = toHex;
 
             if (toHex)
-                AddressLog = "0x";
+                AddressLog = "";
             else
             {
-                AddressLog = "0x";
+                AddressLog = "";
             }
         }
 
@@ -264,7 +269,7 @@ namespace BRALADOR.ViewModels
                     return ((BRALADOR.Common.CdiErrorCodes)errorCode).ToString();
                 }
                 //Check if the error code is communication error code.
-                else if (Enum.IsDefined(typeof(BRALADOR.Common.CdiCommunicationErrorCodes), errorCode))
+                else if (Enum.IsDefined(typeof(BRALADOR.Common.CdiCommunicationErrorCodes), (uint)errorCode))
                 {
                     return ((BRALADOR.Common.CdiCommunicationErrorCodes)errorCode).ToString();
                 }

@@ -20,6 +20,7 @@ using BRALADOR.Common.Resources;
 using BRALADOR.Models;
 using BRALADOR.ViewModels.BaseClasses;
 using BRALADOR.ViewModels.Commands;
+using BRALADOR.ViewModels.Interfaces;
 using BRALADOR.ViewModels.Project;
 using System;
 using System.Collections.Generic;
@@ -48,7 +49,7 @@ namespace BRALADOR.ViewModels
     /// open. Handlers take an object parameter so they fit both ActionCommand and the messenger;
     /// OnOpenActiveSession and OnRestartExecute serve as both.
     /// </summary>
-    public class MainWindowViewModel : ViewModelBase
+    public class MainWindowViewModel : ViewModelBase, IClosable
     {
         #region Fields
 
@@ -1090,6 +1091,15 @@ namespace BRALADOR.ViewModels
         }
 
         /// <summary>
+        /// Closes the about box page (its OK button) and shows the home page.
+        /// </summary>
+        void IClosable.Close()
+        {
+            IsAboutBoxOpen = false;
+            CurrentViewModel = HomeViewModel;
+        }
+
+        /// <summary>
         /// The flag flips on every call while the page is always switched to the about box, so
         /// IsAboutBoxOpen alternates independently of which page is shown.
         /// </summary>
@@ -1966,6 +1976,8 @@ Output:
                     IsDialogOpen = true;
                     Info = message;
                 }
+                else
+                    InstalledModemDrivers.Add(pair);
             }
         }
 

@@ -142,6 +142,7 @@ namespace BRALADOR.ViewModels
                 if (ComPorts.Count >= 1)
                     SelectedComPort = ComPorts[0].Name;
                 SelectedBaudRate = Application.Current.Resources[Properties.Resources.Automatic].ToString();
+                ModemTypes = GetModemTypes(selectedProtocol);
             }
         }
 
@@ -175,12 +176,12 @@ namespace BRALADOR.ViewModels
                 if (keyValuePair.Value != null)
                     selectedModemComDriver = keyValuePair.Value[1];
 
-                // The protocol is uppercased into the class name; for example "Abc" gives
-                // BRALADOR.ViewModels.ABCInterfaceViewModel. Type.GetType with a
+                // The protocol is uppercased into the class name; for example "Cdi" gives
+                // BRALADOR.ViewModels.CommInterfaces.CDICommInterfaceViewModel. Type.GetType with a
                 // namespace-qualified name and no assembly part resolves only types in the calling
                 // assembly or mscorlib.
-                var className = $@"BRALADOR.ViewModels.{SelectedProtocol.ToUpper()}InterfaceViewModel"; // get the type object
-                var classNameConfig = $@"BRALADOR.ViewModels.{SelectedProtocol.ToUpper()}ConfigurationViewModel"; // get the type object
+                var className = $@"BRALADOR.ViewModels.CommInterfaces.{SelectedProtocol.ToUpper()}CommInterfaceViewModel"; // get the type object
+                var classNameConfig = $@"BRALADOR.ViewModels.CommInterfaces.{SelectedProtocol.ToUpper()}InterfaceConfigurationViewModel"; // get the type object
                 object[] configParamConfig = new object[] { selectedModemComDriver };
                 // The configuration view model is built first from the driver name. It is then
                 // passed with the literal name "Configuration" as the interface view model's
@@ -276,24 +277,24 @@ namespace BRALADOR.ViewModels
         #region METHODS
 
         /// <summary>
-        /// Scans the executing assembly for classes in BRALADOR.ViewModels. The regex pattern is a
-        /// plain literal, so it acts as a case-insensitive substring test on the type name. The
-        /// prefix length assumes the suffix ends the name. Example: "AbcInterfaceViewModel" has 21
-        /// characters; minus 18 leaves "Abc", stored as "ABC".
+        /// Scans the executing assembly for classes in BRALADOR.ViewModels.CommInterfaces. The regex
+        /// pattern is a plain literal, so it acts as a case-insensitive substring test on the type
+        /// name. The prefix length assumes the suffix ends the name. Example:
+        /// "CDICommInterfaceViewModel" has 25 characters; minus 22 leaves "CDI".
         /// </summary>
         private ObservableCollection<string> GetProtocolTypes()
         {
             var observableCollection = new ObservableCollection<string>();
 
             var domain = Assembly.GetExecutingAssembly().GetTypes()
-                .Where(t => t.IsClass && t.Namespace == @"BRALADOR.ViewModels");
+                .Where(t => t.IsClass && t.Namespace == @"BRALADOR.ViewModels.CommInterfaces");
             List<string> protocolTypes = new List<string>();
             foreach (var type in domain)
             {
-                Match m = Regex.Match(type.Name.ToLower(), @"Interfaceviewmodel".ToLower());
+                Match m = Regex.Match(type.Name.ToLower(), @"CommInterfaceviewmodel".ToLower());
                 if (m.Success)
                 {
-                    int length = type.Name.Length - @"Interfaceviewmodel".Length;
+                    int length = type.Name.Length - @"CommInterfaceviewmodel".Length;
                     protocolTypes.Add(type.Name.Substring(0, length).ToUpper());
                 }
             }
@@ -320,11 +321,11 @@ namespace BRALADOR.ViewModels
             var allModemTypes = new ObservableCollection<string>();
             var availableModemTypes = new ObservableCollection<string>();
             var domain = Assembly.GetExecutingAssembly().GetTypes()
-                .Where(t => t.IsClass && t.Namespace == @"BRALADOR.ViewModels");
+                .Where(t => t.IsClass && t.Namespace == @"BRALADOR.ViewModels.CommInterfaces");
 
             // Both sides are lowercased, so the case of protocolType does not matter. Any class
             // whose name merely contains this text also matches.
-            string className = protocolType + @"Interfaceviewmodel";
+            string className = protocolType + @"CommInterfaceviewmodel";
             foreach (var type in domain)
             {
                 Match m = Regex.Match(type.Name.ToLower(), className.ToLower());
@@ -460,8 +461,8 @@ namespace BRALADOR.ViewModels
                         // one stop bit, so each try uses only the current baud rate.
                         var serialConfig = new SerialConfigurationViewModel(@"", SelectedComPort,
                             baudrate.ToString(), 8, false, 2000, false, StopBits.One, 100);
-                        var className = $@"BRALADOR.ViewModels.{SelectedProtocol.ToUpper()}InterfaceViewModel"; // get the type object
-                        var classNameConfig = $@"BRALADOR.ViewModels.{SelectedProtocol.ToUpper()}ConfigurationViewModel"; // get the type object
+                        var className = $@"BRALADOR.ViewModels.CommInterfaces.{SelectedProtocol.ToUpper()}CommInterfaceViewModel"; // get the type object
+                        var classNameConfig = $@"BRALADOR.ViewModels.CommInterfaces.{SelectedProtocol.ToUpper()}InterfaceConfigurationViewModel"; // get the type object
                         object[] configParamConfig = new object[] { serialConfig };
                         // Unlike the SelectedModemType setter, the configuration class here
                         // receives the serial configuration object instead of a driver name.

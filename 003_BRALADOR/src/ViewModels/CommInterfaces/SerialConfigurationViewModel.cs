@@ -77,9 +77,10 @@ namespace BRALADOR.ViewModels.CommInterfaces
             // Port and baud rate are assigned before BaudRates and Ports are filled, so the
             // selection is not checked against either list.
             SelectedPort = selectedPort;
-            // Through the setter, this sends a PublishCurrentBaudRateMessage during construction,
-            // for example with Automatic when the default is used.
-            SelectedBaudRate = selectedBaudRate;
+            // Stored without the setter, so constructing a configuration publishes no baud rate
+            // (only a selection made afterwards does).
+            this.selectedBaudRate = selectedBaudRate;
+            Model.ConfigProperties["SelectedBaudRate"] = selectedBaudRate;
             DataBits = dataBits;
             DtrEnable = dtrEnabled;
             ReadTimeout = readTimeout;
@@ -120,10 +121,10 @@ namespace BRALADOR.ViewModels.CommInterfaces
             Model = model;
             Type = "Serial";
             ModemName = model.ConfigProperties["ModemName"].ToString();
-            // SelectedPort and SelectedBaudRate are read from ConfigProperties here, but their
-            // setters keep them only in fields.
+            // SelectedPort and SelectedBaudRate are read from ConfigProperties here, where their
+            // setters keep them too; the baud rate is not published again.
             SelectedPort = model.ConfigProperties["SelectedPort"].ToString();
-            SelectedBaudRate = model.ConfigProperties["SelectedBaudRate"].ToString();
+            selectedBaudRate = model.ConfigProperties["SelectedBaudRate"].ToString();
             DataBits = Convert.ToByte(model.ConfigProperties["DataBits"]);
             DtrEnable = Convert.ToBoolean(model.ConfigProperties["DtrEnable"]);
             ReadTimeout = Convert.ToInt32(model.ConfigProperties["ReadTimeout"]);
@@ -200,6 +201,7 @@ namespace BRALADOR.ViewModels.CommInterfaces
             set
             {
                 selectedPort = value;
+                Model.ConfigProperties["SelectedPort"] = value;
                 OnPropertyChanged("SelectedPort");
             }
         }
@@ -233,6 +235,7 @@ namespace BRALADOR.ViewModels.CommInterfaces
             set
             {
                 selectedBaudRate = value;
+                Model.ConfigProperties["SelectedBaudRate"] = value;
                 OnPropertyChanged("SelectedBaudRate");
                 
                 // The message is sent on every set, even when the value does not change, and only
@@ -358,8 +361,7 @@ namespace BRALADOR.ViewModels.CommInterfaces
         public override object Clone()
         {
             // Builds a fresh instance through the parameter constructor, so the copy gets its own
-            // Model, a new baud rate list and a new scan of COM ports. Setting its baud rate also
-            // sends another PublishCurrentBaudRateMessage. String.Clone returns the same string
+            // Model, a new baud rate list and a new scan of COM ports. String.Clone returns the same string
             // instance, which is enough because strings are immutable.
             return new SerialConfigurationViewModel(ModemName.Clone() as string,
                 SelectedPort.Clone() as string,
