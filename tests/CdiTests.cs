@@ -12,9 +12,16 @@ namespace Tests
     [CollectionDefinition("CDI device")]
     public class CdiDevice
     {
-        /// <summary>Names the stand-in's description file (TMT72 or TMT82_SIL) for the next connection.</summary>
-        public static void Use(string device) =>
-            Environment.SetEnvironmentVariable("CDI_DEVICE", Path.Combine(Stand.Root, "stubs", "cdi", device + ".txt"));
+        /// <summary>
+        /// Names a fresh copy of the stand-in's description file (TMT72 or TMT82_SIL) for the next
+        /// connection, so the device starts with the values of the file.
+        /// </summary>
+        public static void Use(string device)
+        {
+            var copy = Path.Combine(Stand.NewFolder("device"), device + ".txt");
+            File.Copy(Path.Combine(Stand.Root, "stubs", "cdi", device + ".txt"), copy);
+            Environment.SetEnvironmentVariable("CDI_DEVICE", copy);
+        }
     }
 
     /// <summary>C1 CdiDllWrapper and C2 CdiSerialClient (005) against the CDIProtocolDLL stand-in.</summary>
