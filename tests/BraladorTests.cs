@@ -240,6 +240,14 @@ namespace Tests
                 Assert.False(failed);
                 Assert.Equal(2.5f, damping.Value);
 
+                // A bit-enum edit writes the checked options.
+                var alarms = session.GetParameterViewModel("AlarmFlags");
+                var options = alarms.EnumList.ToList();
+                options[0].IsChecked = true;
+                options[2].IsChecked = true;
+                alarms.GetBitEnumContentCommand.Execute(options);
+                Assert.Equal(new byte[] { 5 }, cdi.Client.ReadParameter(4, 3, 0, 0));
+
                 // The device refuses a value of the wrong length; the session hears of it through FailCallback.
                 var tag = session.GetParameterViewModel("001");
                 tag.Model.Value = "TOO LONG FOR THE DEVICE TAG";
@@ -249,6 +257,30 @@ namespace Tests
                     FailCallback = _ => failed = true
                 });
                 Assert.True(failed);
+            }
+        }
+
+        [Fact]
+        public void ConnectionSettingsSurviveTheirModel()
+        {
+            var published = new List<object>();
+            var receiver = new Receiver();
+            Messenger.Default.Register<PublishCurrentBaudRateMessage>(receiver, message => published.Add(message.MessageData));
+            try
+            {
+                var original = new SerialConfigurationViewModel("", "COM3", "19200", 8, false, 2000, false, System.IO.Ports.StopBits.One, 100);
+                var serial = new SerialConfigurationViewModel((BRALADOR.Models.CommInterface.Configuration)original.Model);
+                Assert.Equal("COM3", serial.SelectedPort);
+                Assert.Equal("19200", serial.SelectedBaudRate);
+                Assert.Equal("38400", ((SerialConfigurationViewModel)new CDIInterfaceConfigurationViewModel("Modem").Configuration).SelectedBaudRate);
+                Assert.Empty(published);
+
+                serial.SelectedBaudRate = "9600";
+                Assert.Equal(new object[] { "9600" }, published);
+            }
+            finally
+            {
+                Messenger.Default.Unregister(receiver);
             }
         }
 

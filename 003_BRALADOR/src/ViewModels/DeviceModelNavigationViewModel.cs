@@ -302,9 +302,9 @@ namespace BRALADOR.ViewModels
                                 if (MenuParameters[i] is ParameterViewModel param)
                                 {
                                     // Entries flagged read-only in the menu model stay read-only
-                                    // whatever the user level; the model's items are indexed with
-                                    // the grid row index.
-                                    if (((MenuViewModel)SelectedItem).Model.Items[i].IsReadOnlyInMenu)
+                                    // whatever the user level; the model's item is the reference
+                                    // to this parameter in the selected menu.
+                                    if (selectedMenu.Model.Items.First(entry => entry.Name == param.UniqueName).IsReadOnlyInMenu)
                                         param.IsReadOnly = true;
                                     else
                                         param.IsReadOnly = IsParameterReadonly(param, currentUserLevelIndex, isLocked);
@@ -361,7 +361,7 @@ namespace BRALADOR.ViewModels
                     ParameterHelpText = row.HelpText;
                     // The range is shown only for writable rows of the listed types; read-only
                     // rows and other types clear it.
-                    if (!row.IsReadOnly && (row.Type == ParameterType.Bit || row.Type == ParameterType.Hex || row.Type == ParameterType.Label || row.Type == ParameterType.Unit || row.Type == ParameterType.Float || row.Type == ParameterType.Date || row.Type == ParameterType.Integer || row.Type == ParameterType.Fingerprint || row.Type == ParameterType.Bool || row.Type == ParameterType.Version || row.Type == ParameterType.Enum))
+                    if (!row.IsReadOnly && row.Minimum != null && (row.Type == ParameterType.Bit || row.Type == ParameterType.Hex || row.Type == ParameterType.Label || row.Type == ParameterType.Unit || row.Type == ParameterType.Float || row.Type == ParameterType.Date || row.Type == ParameterType.Integer || row.Type == ParameterType.Fingerprint || row.Type == ParameterType.Bool || row.Type == ParameterType.Version || row.Type == ParameterType.Enum))
                     {
                         // Constant limits are printed directly. Otherwise each limit is resolved
                         // through a selector parameter: its current value picks an enum element
@@ -642,15 +642,17 @@ namespace BRALADOR.ViewModels
                 showParameter = paramVisibility && display;
             }
 
-            // Walks EnumList and EnumListLabels in parallel by index, so the label list must have
-            // at least as many entries as the enum list.
+            // Walks EnumList and finds each option's label by its value; options without labels
+            // have none and are skipped.
             if (param.EnumListLabels != null && param.EnumList.Count > 0)
             {
 
                 for (int i = 0; i < param.EnumList.Count; i++)
                 {
-                    var item = param.EnumListLabels[i];
                     var enumListItem = param.EnumList[i];
+                    var item = param.EnumListLabels.FirstOrDefault(label => label.EnumListValueLabel == enumListItem.EnumListValue);
+                    if (item == null)
+                        continue;
 
                     // No rule means visible. Options restricted to Development, Manufacturing,
                     // Debug or Always are hidden, and a rule named none leaves the label's current
@@ -759,25 +761,21 @@ namespace BRALADOR.ViewModels
         }
 
         /// <summary>
-        /// A button with a rule is shown only when the header's user-level label equals the name of
-        /// its VisibleForUserLevel member exactly and its named rule passes.
+        /// A button with a rule is shown only when the user level reaches its VisibleForUserLevel
+        /// (compared as the menus compare it) and its named rule passes.
         /// </summary>
         private bool VerifyVisibilityConditionsForButton(ButtonViewModel button, Dictionary<string, ParameterViewModel> usedParams)
         {
             bool showButton = true;
             if (button.Visibility != null)
             {
-                bool display = (userLevel == button.Visibility.VisibleForUserLevel.ToString());
+                bool display = (int)button.Visibility.VisibleForUserLevel <= currentUserLevelIndex;
                 bool paramVisibility = IsMenuEntryItemVisible(button.Visibility.Name, usedParams);
                 showButton = paramVisibility && display;
             }
             return showButton;
         }
 
-        /// <summary>
-        /// Splits each byte into two values, low nibble first and then high nibble, so the output
-        /// is twice as long as the input. For example, 0x5A becomes 0x0A followed by 0x05.
-        /// </summary>
         /// <summary>
         /// A diagnostic table edit: reads the bitmap of the edited column (behaviour or status
         /// signal), sets the setting's nibble at Byte*8+Bit (in SwapNibbles order: an even position
@@ -801,6 +799,10 @@ namespace BRALADOR.ViewModels
             });
         }
 
+        /// <summary>
+        /// Splits each byte into two values, low nibble first and then high nibble, so the output
+        /// is twice as long as the input. For example, 0x5A becomes 0x0A followed by 0x05.
+        /// </summary>
         private List<byte> SwapNibbles(byte[] byteArray)
         {
             List<byte> output = new List<byte>();

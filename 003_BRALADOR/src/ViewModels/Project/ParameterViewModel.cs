@@ -1048,7 +1048,7 @@ namespace BRALADOR.ViewModels.Project
                     this.Value = value;
                     break;
                 case ParameterType.t_bin:
-                    this.Value = BitConverter.ToUInt32(value, 0);
+                    this.Value = new[] { BitConverter.ToUInt32(value, 0) };
                     break;
                 case ParameterType.t_enum:
                     this.Value = value.First();
@@ -1305,8 +1305,8 @@ namespace BRALADOR.ViewModels.Project
         /// <summary>
         /// Applies an edited bit list from the view: the OR of the checked items becomes Value,
         /// whose setter derives the IsChecked flags again, and the parameter is written with
-        /// ReadAllAfterWrite set. No fail callback is given, so nothing here depends on the outcome
-        /// of the write.
+        /// ReadAllAfterWrite set. A failed write is recorded by the same fail callback as a
+        /// Return-hit write.
         /// </summary>
         private void OnGetBitEnumContentCommand(object data)
         {
@@ -1318,7 +1318,7 @@ namespace BRALADOR.ViewModels.Project
             recipientData.ReadAllAfterWrite = true;
             recipientData.Parameter = this;
 
-            Messenger.Default.Send(new WriteSingleParameterMessage { MessageData = recipientData });
+            Messenger.Default.Send(new WriteSingleParameterMessage { MessageData = recipientData, FailCallback = new Action<object>(WriteFail) });
         }
 
         private void OnValueChangedCommand(object data)
