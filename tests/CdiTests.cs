@@ -129,5 +129,31 @@ namespace Tests
             Assert.IsType<CdiDllException>(failure.InnerException);
             Assert.False(absent.IsConnectionOpen);
         }
+    
+        [Fact]
+        public void CdiConvertRoundTripsEachType()
+        {
+            var values = new (ParameterTypes Type, object Value, byte[] Bytes)[]
+            {
+                (ParameterTypes.Byte, (byte)7, new byte[] { 7 }),
+                (ParameterTypes.SByte, (sbyte)-2, new byte[] { 0xFE }),
+                (ParameterTypes.Enum16, (ushort)0x1234, new byte[] { 0x34, 0x12 }),
+                (ParameterTypes.Int16, (short)-2, new byte[] { 0xFE, 0xFF }),
+                (ParameterTypes.BitEnum32, 0x01020304u, new byte[] { 4, 3, 2, 1 }),
+                (ParameterTypes.Int32, -1, new byte[] { 0xFF, 0xFF, 0xFF, 0xFF }),
+                (ParameterTypes.Float, 1.5f, BitConverter.GetBytes(1.5f)),
+                (ParameterTypes.Double, 0.25, BitConverter.GetBytes(0.25)),
+                (ParameterTypes.String, "Tag é", new byte[] { 0x54, 0x61, 0x67, 0x20, 0xE9 }),
+                (ParameterTypes.PackedString, "TT-101  ", new byte[] { 0x51, 0x4B, 0x71, 0xC3, 0x18, 0x20 }),
+                (ParameterTypes.ByteArray, new byte[] { 1, 2 }, new byte[] { 1, 2 }),
+                (ParameterTypes.Uint32Array, new uint[] { 1, 2 }, new byte[] { 1, 0, 0, 0, 2, 0, 0, 0 }),
+            };
+            foreach (var (type, value, bytes) in values)
+            {
+                Assert.Equal(bytes, CdiConvert.GetBytes(type, value));
+                Assert.Equal(value, CdiConvert.ToType(type, bytes));
+            }
+            Assert.Throws<NotSupportedException>(() => CdiConvert.ToType((ParameterTypes)200, new byte[1]));
+        }
     }
 }
