@@ -129,7 +129,7 @@ namespace Tests
             Assert.IsType<CdiDllException>(failure.InnerException);
             Assert.False(absent.IsConnectionOpen);
         }
-    
+
         [Fact]
         public void CdiConvertRoundTripsEachType()
         {
