@@ -510,13 +510,12 @@ namespace BRALADOR.ViewModels
                         }
                     }
 
-                    // Reached only when every rate failed or no interface class exists. The value
-                    // of Properties.Resources.UnkownDeviceIdentification is used as the name to
-                    // look up in the current UI culture.
+                    // Reached only when every rate failed or no interface class exists. The text
+                    // of UnkownDeviceIdentification is looked up in the current UI culture.
                     ResourceManager manager =
                         new ResourceManager(@"BRALADOR.Properties.Resources", GetType().Assembly);
                     var unkownDeviceIdentification =
-                        manager.GetString(Properties.Resources.UnkownDeviceIdentification,
+                        manager.GetString(nameof(Properties.Resources.UnkownDeviceIdentification),
                             Thread.CurrentThread.CurrentUICulture);
                     Messenger.Default.Send(new CommunicationDataMessage()
                         { MessageData = unkownDeviceIdentification });
