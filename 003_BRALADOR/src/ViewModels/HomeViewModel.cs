@@ -27,7 +27,6 @@ using System.Threading;
 using System.Collections.ObjectModel;
 using System.Reflection;
 using BRALADOR.ViewModels.Commands;
-using BRALADOR.ViewModels.CommInterfaces;
 
 namespace BRALADOR.ViewModels
 {
