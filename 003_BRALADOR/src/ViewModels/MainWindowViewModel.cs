@@ -1371,6 +1371,8 @@ namespace BRALADOR.ViewModels
             if (ViewModelProvider.GetInstance<DeviceModelNavigationViewModel>() != null)
             {
                 ViewModelProvider.Unregister(DeviceModelNavigationViewModel);
+                // The previous session no longer answers the session's messages.
+                Messenger.Default.Unregister(DeviceModelNavigationViewModel);
             }
 
             DeviceModelNavigationViewModel = new DeviceModelNavigationViewModel();
