@@ -12,11 +12,6 @@ namespace BRALADOR.Common.Messaging
     {
         internal TaskCompletionSource<MessageResult> Completion { get; } = new TaskCompletionSource<MessageResult>();
 
-        /// <summary>
-        /// The buttons a dialog shows for this message.
-        /// </summary>
-        public MessageButton Buttons { get; set; }
-
         public void Callback(MessageResult result) => Completion.TrySetResult(result);
     }
 
