@@ -152,6 +152,21 @@ namespace Tests
                     Assert.Equal(device, item.DeviceInternalName);
                     Assert.Equal(item.DeviceMainReleaseVersion, session.DeviceMainReleaseVersion.ToString());
                     Assert.True(int.Parse(item.DeviceMajorReleaseVersion) <= session.DeviceMajorReleaseVersion);
+
+                    // Access levels as ParameterViewModel reads them; the device's user level, read as
+                    // DeviceModelNavigationViewModel reads it, lets both table columns be edited.
+                    foreach (var parameter in session.Model.Parameters)
+                    {
+                        var row = session.GetParameterViewModel(parameter.UniqueName);
+                        Assert.True(row.ReadAccessLevel <= row.WriteAccessLevel, parameter.UniqueName);
+                    }
+                    var access = session.GetParameterViewModel("RD_AccessLevel");
+                    device1.Read(access);
+                    var level = (UserLevelAccessCode)Enum.Parse(typeof(UserLevelAccessCode),
+                        access.EnumList.Find(entry => entry.EnumListValue == (ushort)access.Value).EnumListElement);
+                    foreach (var entry in session.MenuViewModels.SelectMany(menu => menu.MenuEntries.OfType<TableEntryViewModel>()))
+                        foreach (var column in new[] { entry.DiagnosticBehaviourSetting, entry.StatusSignalSetting })
+                            Assert.InRange(column.AccessLevels.Find(x => x.Name.Equals("Write")).Value, UserLevelAccessCode.EndUser, level - 1);
                 }
             }
         }

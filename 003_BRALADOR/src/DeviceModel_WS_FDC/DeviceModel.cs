@@ -133,7 +133,7 @@ namespace DeviceModel_WS_FDC
     public class AccessLevel
     {
         /// <summary>
-        /// "Read" or "Write".
+        /// "ReadAccessLevel" or "WriteAccessLevel" for a parameter, "Write" for a diagnostic setting column.
         /// </summary>
         [XmlAttribute] public string Name { get; set; }
         [XmlAttribute] public UserLevelAccessCode Value { get; set; }

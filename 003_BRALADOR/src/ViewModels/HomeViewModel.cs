@@ -51,13 +51,16 @@ namespace BRALADOR.ViewModels
         {
             StartAutomaticModeCommand = new ActionCommand(OnStartAutomaticMode);
             StartManualModeCommand = new ActionCommand(OnStartManualMode);
+            AcknowledgmentCommand = new ActionCommand(param => IsDialogOpen = false);
             // The messenger can later change the manual-mode button visibility, overriding the
             // value read from settings below.
             Messenger.Default.Register<ControlManualModeConnectionButtonVisibility>(this, OnControlManualModeConnectionButtonVisibility);
+            Messenger.Default.Register<ControlExpertModeVisibility>(this, OnControlExpertModeVisibility);
 
-            // Manual mode is offered unless the setting limits it to expert mode, as the settings
-            // announce it.
-            IsManualModePossible = ViewModelProvider.GetInstance<MainWindowViewModel>().ApplicationSettingsViewModel.SelectedConnectionModeVisibility != "ONLY_EXPERT_MODE";
+            // Manual mode is offered unless the setting limits it to expert mode and the mode is
+            // basic.
+            var settings = ViewModelProvider.GetInstance<MainWindowViewModel>().ApplicationSettingsViewModel;
+            IsManualModePossible = settings.SelectedConnectionModeVisibility != "ONLY_EXPERT_MODE" || settings.SelectedMode == "MODE_SHORT_EXPERT_MODE";
 
         }
 
@@ -127,6 +130,11 @@ namespace BRALADOR.ViewModels
         /// Gets or sets the commmand to start the manual mode.
         /// </summary>
         public ICommand StartManualModeCommand { get; }
+
+        /// <summary>
+        /// Closes the dialog.
+        /// </summary>
+        public ICommand AcknowledgmentCommand { get; }
 
         #endregion
 
@@ -322,7 +330,18 @@ namespace BRALADOR.ViewModels
         public void OnControlManualModeConnectionButtonVisibility(object value)
         {
             // MessageData must hold a boolean, because anything else throws on the unboxing cast.
-            IsManualModePossible = (bool)((ControlManualModeConnectionButtonVisibility)value).MessageData;
+            IsManualModePossible = (bool)((ControlManualModeConnectionButtonVisibility)value).MessageData
+                || ViewModelProvider.GetInstance<MainWindowViewModel>().ApplicationSettingsViewModel.SelectedMode == "MODE_SHORT_EXPERT_MODE";
+        }
+
+        /// <summary>
+        /// Handles the ControlExpertModeVisibility message: in expert mode the manual mode
+        /// connection button shows whatever the setting.
+        /// </summary>
+        public void OnControlExpertModeVisibility(object value)
+        {
+            IsManualModePossible = (bool)((ControlExpertModeVisibility)value).MessageData
+                || ViewModelProvider.GetInstance<MainWindowViewModel>().ApplicationSettingsViewModel.SelectedConnectionModeVisibility != "ONLY_EXPERT_MODE";
         }
 
         /// <summary>

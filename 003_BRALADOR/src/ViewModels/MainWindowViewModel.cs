@@ -1386,7 +1386,7 @@ namespace BRALADOR.ViewModels
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void OnStatusBarNotificationMessage(object parameter)
         {
-
+            NotificationMessage = ((StatusBarNotificationMessage)parameter).MessageData.ToString();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -85,6 +85,7 @@ namespace BRALADOR.ViewModels
                     OnIdentifyDeviceCommand(param),
                 param => CanIdentifyDeviceCommand(param)
             );
+            AcknowledgmentCommand = new ActionCommand(param => IsDialogOpen = false);
             // Other views publish the current port and baud rate; the handlers below copy them
             // into the selections.
             Messenger.Default.Register<PublishCurrentSerialComPortMessage>(this, OnPublishCurrentSerialComPortMessage);
@@ -409,6 +410,11 @@ namespace BRALADOR.ViewModels
         #region COMMANDS
 
         public ICommand IdentifyDeviceCommand => identifyDeviceCommand;
+
+        /// <summary>
+        /// Closes the dialog.
+        /// </summary>
+        public ICommand AcknowledgmentCommand { get; }
 
         /// <summary>
         /// Marks communication as busy and hides the snackbar log before the slow work starts.

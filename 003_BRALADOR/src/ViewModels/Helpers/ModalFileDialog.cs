@@ -19,8 +19,12 @@ namespace BRALADOR.ViewModels.Helpers
                 Content = fileDialog
             };
 
-            // once the host is loaded, show a file dialog
-            DialogHost.Loaded += (s, se) => result = fileDialog.ShowDialog();
+            // once the host is loaded, show a file dialog, then close the host
+            DialogHost.Loaded += (s, se) =>
+            {
+                result = fileDialog.ShowDialog();
+                DialogHost.Close();
+            };
 
             // this blocks!
             DialogHost.ShowDialog();
