@@ -11,6 +11,7 @@ using BRALADOR.Common.Messaging;
 using BRALADOR.Common.Messaging.Messages;
 using BRALADOR.Common.Reporting;
 using BRALADOR.Models;
+using BRALADOR.Models.CommInterface;
 using BRALADOR.ViewModels;
 using BRALADOR.ViewModels.CommInterfaces;
 using BRALADOR.ViewModels.Project;
@@ -230,6 +231,13 @@ namespace Tests
             var alarms = Parameter(ParameterType.BITENUM8, (byte)5, 1, 1, 2, 4);
             Assert.Equal(new[] { true, false, true }, alarms.EnumList.Select(item => item.IsChecked));
             Assert.Equal(new[] { true, false }, Parameter(ParameterType.ENUM8, (byte)1, 1, 1, 2).EnumList.Select(item => item.IsChecked));
+            Assert.Equal(new[] { true, true }, Parameter(ParameterType.BITENUM8, 0x80000001UL, 8, 1, 0x80000000).EnumList.Select(item => item.IsChecked));
+
+            // Packed ASCII: four characters in three bytes, a text of nine padded to twelve.
+            var hart = new BRALADOR.Common.Converter.HartTypeConverter();
+            var packed = hart.ConvertWrite(ParameterType.Ascii, System.Text.Encoding.Unicode.GetBytes("TEMPTAG01"));
+            Assert.Equal(9, packed.Length);
+            Assert.Equal("TEMPTAG01   ", System.Text.Encoding.Unicode.GetString(hart.ConvertRead(ParameterType.Ascii, packed)));
         }
 
         [Fact]
@@ -287,11 +295,27 @@ namespace Tests
                 var serial = new SerialConfigurationViewModel((BRALADOR.Models.CommInterface.Configuration)original.Model);
                 Assert.Equal("COM3", serial.SelectedPort);
                 Assert.Equal("19200", serial.SelectedBaudRate);
+                Assert.Contains("19200", serial.BaudRates);
+                Assert.NotNull(serial.Ports);
                 Assert.Equal("38400", ((SerialConfigurationViewModel)new CDIInterfaceConfigurationViewModel("Modem").Configuration).SelectedBaudRate);
                 Assert.Empty(published);
 
                 serial.SelectedBaudRate = "9600";
                 Assert.Equal(new object[] { "9600" }, published);
+
+                // Interfaces written as XML are read back one after the other, each with its nested configuration.
+                var interfaces = new List<CommInterface>
+                {
+                    new CommInterface("Modem") { Configuration = new CDIInterfaceConfigurationViewModel(3, false, 1500, original).Model },
+                    new CommInterface("Second")
+                };
+                var xml = new System.Xml.Serialization.XmlSerializer(typeof(List<CommInterface>));
+                var text = new StringWriter();
+                xml.Serialize(text, interfaces);
+                var read = (List<CommInterface>)xml.Deserialize(new StringReader(text.ToString()));
+                Assert.Equal(new[] { "Modem", "Second" }, read.Select(item => item.Name));
+                var nested = (BRALADOR.Models.CommInterface.Configuration)read[0].Configuration.ConfigProperties["Configuration"];
+                Assert.Equal("COM3", new SerialConfigurationViewModel(nested).SelectedPort);
             }
             finally
             {
@@ -317,6 +341,11 @@ namespace Tests
                 setting.SelectedItemChangedCommand.Execute("braladorTable_Header_Value");
                 Assert.Equal(new byte[] { 0x01, 0, 0, 0 }, cdi.Client.ReadParameter(6, 1, 0, 0));
                 Messenger.Default.Unregister(navigation);
+
+                // A table menu lists its diagnostic settings only, whatever else it holds.
+                var table = navigation.DeviceModelViewModel[0].MenuViewModels.First(menu => menu.MenuEntries.Contains(setting)).Model;
+                table.Items.Add(new ParameterReference { Name = "Damping" });
+                Assert.All(new MenuViewModel(table, null, new List<ParameterViewModel>()).MenuEntries, entry => Assert.IsType<TableEntryViewModel>(entry));
             }
         }
 
@@ -330,6 +359,7 @@ namespace Tests
                 session.SaveDeviceDataToFile(file);
                 var saved = BRALADOR.Common.XmlSerializer.Deserialize<SaveRestoreModel>(new FileInfo(file));
                 Assert.Equal("TMT72", saved.DeviceInternalName);
+                Assert.Equal("TMT72 data.xml", new SaveRestoreModel("TMT72", file).GetRelativeLocation(Path.GetDirectoryName(file) + "/"));
                 Assert.Contains(saved.SaveRestoreParameterSets, set => set.NameWithPrefixAndInstance == "001" && (string)set.Value == "TT-72           ");
 
                 cdi.Client.WriteParameter(3, 3, 0, 0, BitConverter.GetBytes(9f));

@@ -20,6 +20,9 @@ namespace Tests
             Assert.Equal("Adapter=0;Address=0", gpib.ToString());
             Assert.IsType<ConsoleLogger>(Factory.GetInstance<ILogger>());
             Assert.Contains(Factory.GetAllInstances<ITemperatureSimulator>(), simulator => simulator is DefaultTemperatureSimulator);
+            // An abstract base (ConfigurationBase) is passed over for the classes that can be built.
+            Assert.NotNull(Factory.GetInstance<IConfiguration>());
+            Assert.Contains(Factory.GetAllInstances<ISwitch>(), instrument => instrument is DefaultSwitch);
             Assert.Equal("InstanceNotFoundException", Record.Exception(() => Factory.GetInstance<IFactory>()).GetType().Name);
             Assert.Equal("InstanceNotFoundException", Record.Exception(() => Factory.GetInstance<IConfiguration>("NoSuchConfiguration")).GetType().Name);
         }
@@ -192,6 +195,7 @@ namespace Tests
             Assert.Equal("abc", TypeMapper.ConvertValue(ParameterTypes.Int32, "abc", 4));
             Assert.Null(TypeMapper.ConvertValue(ParameterTypes.Int32, "", 4));
             Assert.Equal(new byte[] { 0x34, 0x12, 0, 0 }, TypeMapper.ConvertValue(ParameterTypes.ByteArray, "0x1234", 4));
+            Assert.Equal(new uint[] { 0x1234 }, TypeMapper.ConvertValue(ParameterTypes.Uint32Array, "0x1234", 6));
             var options = new List<Entry> { new Entry("Pt100", "Pt100", 1), new Entry("Pt1000", "Pt1000", 2) };
             Assert.Equal((byte)2, TypeMapper.ConvertValue(ParameterTypes.Enum8, "Pt1000", 1, options));
 

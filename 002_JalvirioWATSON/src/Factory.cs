@@ -3,7 +3,7 @@
  * libraries. The static constructor runs once before first use. It loads every DLL beside the
  * executing assembly whose file name contains WATSON, then caches all loaded assemblies whose full
  * name contains WATSON. Each GetInstance overload resolves a concrete type through
- * FindImplementation: the first assignable non-interface type, or the one with a given simple
+ * FindImplementation: the first assignable non-abstract type, or the one with a given simple
  * name. It then builds that type with the caller's arguments, with the defaults of an all-optional
  * constructor from GetDefaultArguments, or parameterlessly. GetAllInstances and GetDefaultInstance
  * use FindImplementations, which throws InstanceNotFoundException when nothing matches.
@@ -56,7 +56,7 @@ namespace Jalvirio.WATSON
         /// <returns>An instance of type inheritted from T.</returns>
         public static T GetInstance<T>()
         {
-            // Throws InstanceNotFoundException when no cached assembly holds a non-interface type
+            // Throws InstanceNotFoundException when no cached assembly holds a non-abstract type
             // assignable to T.
             var type = FindImplementation(typeof(T));
 
@@ -222,7 +222,7 @@ namespace Jalvirio.WATSON
         {
             foreach (var assembly in Assemblies)
                 foreach (var type in assembly.GetTypes())
-                    if (t.IsAssignableFrom(type) && !type.IsInterface) return type;
+                    if (t.IsAssignableFrom(type) && !type.IsAbstract) return type;
 
             // Thrown when no cached assembly contains a match.
             throw new InstanceNotFoundException();
@@ -232,7 +232,7 @@ namespace Jalvirio.WATSON
         {
             foreach (var assembly in Assemblies)
                 foreach (var type in assembly.GetTypes())
-                    if (type.Name == typeName && t.IsAssignableFrom(type) && !type.IsInterface)
+                    if (type.Name == typeName && t.IsAssignableFrom(type) && !type.IsAbstract)
                         return type;
 
             throw new InstanceNotFoundException();
@@ -246,7 +246,7 @@ namespace Jalvirio.WATSON
         {
             var types = new List<Type>();
 
-            foreach (var types1 in Assemblies.Select(assembly => assembly.GetTypes().Where(type => t.IsAssignableFrom(type) && !type.IsInterface)))
+            foreach (var types1 in Assemblies.Select(assembly => assembly.GetTypes().Where(type => t.IsAssignableFrom(type) && !type.IsAbstract)))
                 types.AddRange(types1);
 
             // An empty result throws, so callers never receive an empty sequence.

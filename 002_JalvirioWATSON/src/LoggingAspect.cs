@@ -14,11 +14,6 @@ namespace Jalvirio.WATSON
     public class LoggingAspect : IMessageSink
     {
         private readonly ILogger logger;
-        /// <summary>
-        /// Set in Preprocess and read in PostProcess, so the two rely on running as a pair on the
-        /// same call; overlapping calls on one sink instance would share this field.
-        /// </summary>
-        private string typeAndName;
 
         public LoggingAspect(IMessageSink next)
         {
@@ -39,7 +34,7 @@ namespace Jalvirio.WATSON
                 var methodMessage = (IMethodMessage)msg;
                 // Type.GetType returns null when the type name cannot be resolved, and then only
                 // the method name follows the dot.
-                typeAndName = Type.GetType(methodMessage.TypeName) + "." + methodMessage.MethodName;
+                var typeAndName = Type.GetType(methodMessage.TypeName) + "." + methodMessage.MethodName;
                 buf.Append(typeAndName + "(");
                 for (int i = 0; i < methodMessage.ArgCount; i++)
                 {
@@ -69,7 +64,9 @@ namespace Jalvirio.WATSON
                 }
                 else
                 {
-                    buff.Append(typeAndName + "(");
+                    // The name is taken from this call's own message, so overlapping calls keep theirs.
+                    var methodMessage = (IMethodMessage)msg;
+                    buff.Append(Type.GetType(methodMessage.TypeName) + "." + methodMessage.MethodName + "(");
                     if (methodReturn.OutArgCount > 0)
                     {
                         buff.Append("out parameters[");

@@ -137,7 +137,7 @@ namespace Jalvirio.WATSON
                             // Example: size 8 gives two uint values; a size that is not a multiple
                             // of 4 drops the trailing bytes.
                             var newArray = new uint[array.Length / 4];
-                            Buffer.BlockCopy(array, 0, newArray, 0, array.Length);
+                            Buffer.BlockCopy(array, 0, newArray, 0, newArray.Length * 4);
                             return newArray;
                         }
                         return null;

@@ -207,11 +207,18 @@ public class CdiDllWrapper : IDisposable
 
   /// <summary>
   /// Runs Dispose when the object is collected without an explicit Dispose, so the port is stopped
-  /// and the library freed.
+  /// and the library freed. A failed stop is dropped here: an exception must not leave the
+  /// finalizer thread.
   /// </summary>
   ~CdiDllWrapper()
   {
-    Dispose();
+    try
+    {
+      Dispose();
+    }
+    catch (CdiDllException)
+    {
+    }
   }
 
   #endregion
@@ -503,13 +510,20 @@ public class CdiDllWrapper : IDisposable
   [MethodImpl(MethodImplOptions.Synchronized)]
   public void Dispose()
   {
-    if (IsConnected)
-      Disconnect();
-
-    if (_libPtr == IntPtr.Zero) return;
-
-    FreeLibrary(_libPtr);
-    _libPtr = IntPtr.Zero;
+    try
+    {
+      if (IsConnected)
+        Disconnect();
+    }
+    finally
+    {
+      // The library is freed even when the stop fails.
+      if (_libPtr != IntPtr.Zero)
+      {
+        FreeLibrary(_libPtr);
+        _libPtr = IntPtr.Zero;
+      }
+    }
   }
 
   #endregion

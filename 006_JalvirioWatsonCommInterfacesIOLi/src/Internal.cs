@@ -211,10 +211,12 @@ namespace Jalvirio.Watson.CommInterfaces.IOLink
 
                 _isConnected = false;
                 Logger.Error($"Open Connection timed out after {Timeout}");
-                _ioLinkMaster.IOL_Destroy();
+                throw new IOLinkInterfaceException($"Open Connection timed out after {Timeout}");
             }
             catch (IOLinkInterfaceException exception)
             {
+                // The connection never opened, so only the master created above is released.
+                _ioLinkMaster?.IOL_Destroy();
                 throw new CommInterfaceException("IO-Link Interface Exception", exception);
             }
             catch (Exception exception)

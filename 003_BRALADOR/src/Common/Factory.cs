@@ -2,7 +2,7 @@
  * Finds and creates implementations of a requested type among the application's own assemblies.
  * The static constructor loads every BRALADOR*.dll beside the executing assembly, then keeps all
  * loaded assemblies whose full name contains BRALADOR, and that list stays fixed for the process.
- * Lookups scan these assemblies in order and take the first non-interface type assignable to the
+ * Lookups scan these assemblies in order and take the first non-abstract type assignable to the
  * request, optionally also matching its simple name, so a concrete requested class matches itself.
  * Overloads without arguments call a constructor whose parameters all have defaults if one exists,
  * else the parameterless one. A missing match throws InstanceNotFoundException.
@@ -142,7 +142,7 @@ namespace BRALADOR.Common
             // type order within each assembly.
             foreach (var asmbly in Assemblies) {
               foreach (var type in asmbly.GetTypes()) {
-                if (t.IsAssignableFrom(type) && !type.IsInterface) {
+                if (t.IsAssignableFrom(type) && !type.IsAbstract) {
                   return type;
                 }
               }
@@ -155,7 +155,7 @@ namespace BRALADOR.Common
         {
             foreach (var asmbly in Assemblies) {
               foreach (var type in asmbly.GetTypes()) {
-                if (type.Name == typeName && t.IsAssignableFrom(type) && !type.IsInterface) {
+                if (type.Name == typeName && t.IsAssignableFrom(type) && !type.IsAbstract) {
                   return type;
                 }
               }
@@ -169,7 +169,7 @@ namespace BRALADOR.Common
             var types = new List<Type>();
 
             foreach (var asmbly in Assemblies) {
-              types.AddRange(asmbly.GetTypes().Where(type => t.IsAssignableFrom(type) && type.IsInterface == false));
+              types.AddRange(asmbly.GetTypes().Where(type => t.IsAssignableFrom(type) && type.IsAbstract == false));
             }
 
             // Unlike the single lookups, this one treats an empty result as failure instead of

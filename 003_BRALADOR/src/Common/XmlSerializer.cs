@@ -28,8 +28,9 @@ namespace BRALADOR.Common
 
     public static void Serialize<T>(T obj, XmlWriter writer, XmlRootAttribute root = null, XmlSerializerNamespaces @namespace = null)
     {
-      // A null root keeps the root element the framework derives from T.
-      var ser = new System.Xml.Serialization.XmlSerializer(typeof(T), root);
+      // A null root keeps the root element the framework derives from T; the one-argument
+      // constructor used then reuses the serializer it generated for T.
+      var ser = root == null ? new System.Xml.Serialization.XmlSerializer(typeof(T)) : new System.Xml.Serialization.XmlSerializer(typeof(T), root);
       if (@namespace != null) { ser.Serialize(writer, obj, @namespace); }
       else { ser.Serialize(writer, obj); }
     }
@@ -38,8 +39,8 @@ namespace BRALADOR.Common
     {
       var ser = new System.Xml.Serialization.XmlSerializer(typeof(T));
 
-      // FileMode.Open throws if the file does not exist.
-      using (var fs = new FileStream(file.FullName, FileMode.Open))
+      // FileMode.Open throws if the file does not exist; reading needs no write access.
+      using (var fs = new FileStream(file.FullName, FileMode.Open, FileAccess.Read))
       {
         return (T)ser.Deserialize(fs);
       }

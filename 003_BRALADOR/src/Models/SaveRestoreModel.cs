@@ -2,8 +2,8 @@
  * Holds a saved set of device parameters for a later restore, tagged with the device's internal
  * name and main release version. Each SaveRestoreParameterSet pairs a parameter name with its
  * value and a write order. The model is written as XML, with each set as a ParameterKeyValuePair
- * element. Every constructor points Location at a fresh temporary path ending in ".xml" and starts
- * with an empty list.
+ * element. A constructor without a location points Location at a fresh temporary path ending in
+ * ".xml"; every constructor starts with an empty list.
  */
 using System;
 using System.Collections.Generic;
@@ -23,9 +23,8 @@ public partial class SaveRestoreModel : ModelBase
 
     public SaveRestoreModel()
     {
-        // Path.GetTempFileName creates an empty temp file, and the appended extension makes
-        // Location a separate path next to that file.
-        Location = Path.GetTempFileName() + ".xml";
+        // A random name in the temp folder; no file is created for it.
+        Location = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".xml");
 
         SaveRestoreParameterSets = new List<SaveRestoreParameterSet>();
     }
@@ -34,7 +33,7 @@ public partial class SaveRestoreModel : ModelBase
     {
         Name = name;
 
-        Location = Path.GetTempFileName() + ".xml";
+        Location = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".xml");
 
         SaveRestoreParameterSets = new List<SaveRestoreParameterSet>();
     }

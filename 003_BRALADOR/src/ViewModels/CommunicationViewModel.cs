@@ -346,6 +346,7 @@ namespace BRALADOR.ViewModels
             if (this.threadCyclically != null && !goOnReading)
             {
                 this.threadCyclically.Abort();
+                this.threadCyclically = null;
             }
             else
             {
@@ -377,6 +378,7 @@ namespace BRALADOR.ViewModels
             if (this.threadMenuParamsCyclically != null && !goOnReading)
             {
                 this.threadMenuParamsCyclically.Abort();
+                this.threadMenuParamsCyclically = null;
             }
             else
             {
@@ -413,7 +415,7 @@ namespace BRALADOR.ViewModels
         private void SetCulture() => CultureHandler.UpdateDefinedCulture();
 
         /// <summary>
-        /// Reads every parameter in list order without taking the comm interface lock. Example:
+        /// Reads every parameter in list order, each under the comm interface lock. Example:
         /// with 200 parameters, ReadWriteTotal is 200 and ReadWriteProgress climbs from 0 to 200,
         /// while TimeToReadParam ends holding the time of the last parameter only.
         /// </summary>
@@ -435,10 +437,16 @@ namespace BRALADOR.ViewModels
                 this.timerParam.Start();
 
                 // The read fills the view model in place; a false result ends the whole run at
-                // this index.
-                bool result = this.CommInterface.ReadParameter(this.ParameterList[i]);
+                // this index. The lock keeps the cyclic loops off the device meanwhile.
+                bool result;
+                lock (this.CommInterface)
+                {
+                    result = this.CommInterface.ReadParameter(this.ParameterList[i]);
+                }
                 if (!result)
                 {
+                    this.IsCommunicationWorking = false;
+                    this.Visibility = Visibility.Collapsed;
                     Messenger.Default.Send(new LogoutMessage());
                     Messenger.Default.Send(new CommunicatonErrorNotificationMessage
                     {
@@ -487,7 +495,9 @@ namespace BRALADOR.ViewModels
                     if (!this.CommInterface.IsConnected || this.cancelAllThreads)
                     {
                         goOnReading = false;
-                        // Returning inside the lock statement still releases the lock.
+                        // The ended loop leaves no thread to abort. Returning inside the lock
+                        // statement still releases the lock.
+                        this.threadCyclically = null;
                         return;
                     }
 
@@ -515,6 +525,8 @@ namespace BRALADOR.ViewModels
 
                 Thread.Sleep(TimeSpan.FromMilliseconds(500));
             }
+
+            this.threadCyclically = null;
         }
 
         /// <summary>
@@ -536,6 +548,7 @@ namespace BRALADOR.ViewModels
                     if (!this.CommInterface.IsConnected || this.cancelAllThreads)
                     {
                         goOnReading = false;
+                        this.threadMenuParamsCyclically = null;
                         return;
                     }
 
@@ -571,6 +584,8 @@ namespace BRALADOR.ViewModels
                 this.Visibility = Visibility.Collapsed;
                 Thread.Sleep(TimeSpan.FromSeconds(3));
             }
+
+            this.threadMenuParamsCyclically = null;
         }
 
         /// <summary>
@@ -592,8 +607,8 @@ namespace BRALADOR.ViewModels
         }
 
         /// <summary>
-        /// A missing interface is only logged and the switch still runs; the cyclic commands need a
-        /// bool in MessageData, and commands not listed are ignored.
+        /// A missing interface is logged and the command dropped; the cyclic commands need a bool in
+        /// MessageData, and commands not listed are ignored.
         /// </summary>
         public void WatsonCommand(ParameterMessage paramMsg)
         {
@@ -606,6 +621,7 @@ namespace BRALADOR.ViewModels
                 // from other threads.
                 Application.Current.Dispatcher?.Invoke((Action)(() =>
                     Messenger.Default.Send(info)));
+                return;
             }
 
             switch (paramMsg.Command)

@@ -253,16 +253,16 @@ namespace BRALADOR.ViewModels
                                     else
                                     {
                                         // A column is editable only when its write level is not
-                                        // Always and its numeric value is strictly below the
-                                        // current user level index; for example level 2 against
-                                        // index 3 is editable, while level 3 against index 3 stays
-                                        // read-only.
+                                        // Always and its numeric value is at most the current user
+                                        // level index, as for grid parameters; for example level 3
+                                        // against index 3 is editable, while level 4 against
+                                        // index 3 stays read-only.
                                         var accesLevel = item.DiagnosticBehaviourSetting.AccessLevels.Find(x => x.Name.Equals("Write")).Value;
                                         if (accesLevel == UserLevelAccessCode.Always)
                                             item.IsColumnValue1ReadOnly = true;
                                         else
                                         {
-                                            if ((int)accesLevel < currentUserLevelIndex)
+                                            if ((int)accesLevel <= currentUserLevelIndex)
                                                 item.IsColumnValue1ReadOnly = false;
                                             else
                                                 item.IsColumnValue1ReadOnly = true;
@@ -271,7 +271,7 @@ namespace BRALADOR.ViewModels
                                         accesLevel = item.StatusSignalSetting.AccessLevels.Find(x => x.Name.Equals("Write")).Value;
                                         if (accesLevel == UserLevelAccessCode.Always)
                                             item.IsColumnValue2ReadOnly = true;
-                                        else if ((int)accesLevel < currentUserLevelIndex)
+                                        else if ((int)accesLevel <= currentUserLevelIndex)
                                             item.IsColumnValue2ReadOnly = false;
                                         else
                                             item.IsColumnValue2ReadOnly = true;
@@ -370,7 +370,7 @@ namespace BRALADOR.ViewModels
                         // minimum item named X.
                         if (row.Minimum.Type == "Constant")
                         {
-                            MinMaxValue = "Range: (" + row.Minimum.Value.ToString() + " - " + row.Maximum.Value.ToString();
+                            MinMaxValue = "Range: (" + row.Minimum.Value.ToString() + " - " + row.Maximum.Value.ToString() + ")";
                         }
                         else
                         {
@@ -388,7 +388,7 @@ namespace BRALADOR.ViewModels
                             var maximum = row.Maximum.SelectionItems.First(x => x.Name == enum_list_element).Value;
                             row.Maximum.Value = maximum;
 
-                            MinMaxValue = "Range: (" + minimum.ToString() + " - " + maximum.ToString();
+                            MinMaxValue = "Range: (" + minimum.ToString() + " - " + maximum.ToString() + ")";
                         }
                     }
                     else
@@ -1144,13 +1144,13 @@ namespace BRALADOR.ViewModels
             if (param.Value == null) return;
 
             if (param.UniqueName == "RD_DiagnosticCode")
-                ActualDiagnostics = param.EnumListLabels.ToList().Find(item => item.EnumListValueLabel == Convert.ToUInt32(param.Value)).EnumListElementLabel;
+                ActualDiagnostics = param.EnumListLabels.ToList().Find(item => item.EnumListValueLabel == Convert.ToUInt32(param.Value))?.EnumListElementLabel;
             if (param.UniqueName == "RD_SensorValue1")
                 Sensor1Value = string.Format("{0}", param.Value);
             if (param.UniqueName == "RD_SensorValue2")
                 Sensor2Value = string.Format("{0}", param.Value);
             if (param.UniqueName == "WR_ContainerState")
-                SensorValueUnit = param.EnumListLabels.ToList().Find(item => item.EnumListValueLabel == Convert.ToUInt32(param.Value)).EnumListElementLabel;
+                SensorValueUnit = param.EnumListLabels.ToList().Find(item => item.EnumListValueLabel == Convert.ToUInt32(param.Value))?.EnumListElementLabel;
             if (param.UniqueName == "WR_LockingState")
                 LockingState = param.EnumListLabels.FirstOrDefault(item => item.EnumListValueLabel == Convert.ToUInt32(param.Value))?.EnumListElementLabel;
             if (param.UniqueName == "RD_AccessLevel")

@@ -296,10 +296,10 @@ namespace BRALADOR.ViewModels
                     //Reads the gant model
                     ParameterViewModel gantModel = deviceModel.GetParameterViewModel("001");
                     // Parameter "001" is read through the interface from the last connection
-                    // attempt; its Value then becomes the tag root with trailing white space
-                    // trimmed.
+                    // attempt; its Value then becomes the tag root without NULs and with trailing
+                    // white space trimmed.
                     commInterface.ReadParameter(gantModel);
-                    deviceModel.EnpDeviceTagRoot = gantModel.Value.ToString().TrimEnd(); //remove the /0 when convert the int[] to string
+                    deviceModel.EnpDeviceTagRoot = gantModel.Value.ToString().Replace("\0", "").TrimEnd(); //remove the /0 when convert the int[] to string
 
                     // The identification must contain a "DeviceRevision" entry, otherwise the indexer
                     // throws KeyNotFoundException.

@@ -9,6 +9,7 @@
  * folder. The hex flag is copied onto each message at the moment it is added.
  */
 using System;
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.IO;
 using System.Runtime.CompilerServices;
@@ -226,8 +227,10 @@ namespace BRALADOR.ViewModels
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void OnCopyToClipboard(object value)
         {
-            //Copying into Clipboard requires a STA Thread, otherwise ExceptionHandling
-            Thread thread = new Thread(CopyToClipboardTask);
+            //Copying into Clipboard requires a STA Thread, otherwise ExceptionHandling. The thread
+            // copies the messages listed now, as new ones go into the list on this thread.
+            var messages = new List<LoggingMessage>(commReport);
+            Thread thread = new Thread(() => CopyToClipboardTask(messages));
             thread.SetApartmentState(ApartmentState.STA);
             // The thread is started and not joined, so the command returns before the copy has
             // finished.
@@ -238,11 +241,11 @@ namespace BRALADOR.ViewModels
         /// Task for copying content to clipboard
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void CopyToClipboardTask()
+        private void CopyToClipboardTask(List<LoggingMessage> messages)
         {
             StringBuilder results = new StringBuilder();
 
-            foreach (LoggingMessage message in commReport)
+            foreach (LoggingMessage message in messages)
             {
                 // Uses the same eight-field, tab-separated layout and newest-first order as
                 // OnSaveToFile, so pasted text matches a saved file.

@@ -77,7 +77,7 @@ namespace BRALADOR.ViewModels
             if (parameter.Label == "")
                 errortext = text + " (Name: " + parameter.UniqueName + ")";
             else
-                errortext = text + " (Name: " + parameter.Label.Remove(parameter.Label.Length - 1, 1); //Delete the linebreak
+                errortext = text + " (Name: " + parameter.Label.Remove(parameter.Label.Length - 1, 1) + ")"; //Delete the linebreak
             parametername = parameter.Name;
             value = parameter.Value;
             // BitConverter.ToString renders the bytes as hyphen-separated hex pairs, e.g. {0x0A,

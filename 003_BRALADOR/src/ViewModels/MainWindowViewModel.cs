@@ -1207,7 +1207,7 @@ namespace BRALADOR.ViewModels
                 // and it stays collapsed until the task ends.
                 DeviceModelNavigationViewModel.DeviceModelViewModel[0].IsExpanded = false;
                 // True marks communication as in use; the task sends false once CreateReport has
-                // returned, whatever its result.
+                // returned, whatever its result, or has thrown.
                 Messenger.Default.Send(new CommunicationStatusMessage { MessageData = true });
 
                 Application.Current.Dispatcher?.Invoke(() => Messenger.Default.Send(new LoggingMessage(LogLevel.Info, GetStringFromResources("_report_creation_started"))));
@@ -1238,7 +1238,8 @@ namespace BRALADOR.ViewModels
                             Application.Current.Dispatcher?.Invoke(() => Messenger.Default.Send(new LoggingMessage(LogLevel.Info, GetStringFromResources("_report_creation_cancelled"))));
                             Messenger.Default.Send(new CreateReportFinalNotificationMessage { MessageData = GetStringFromResources("_report_creation_cancelled") });
                         }
-                    });
+                    }).ContinueWith(task => EndFailedTask(task, text => Messenger.Default.Send(new CreateReportFinalNotificationMessage { MessageData = text })),
+                        TaskContinuationOptions.OnlyOnFaulted);
             }
             catch (Exception ex)
             {
@@ -1283,14 +1284,15 @@ namespace BRALADOR.ViewModels
             Messenger.Default.Send(new SaveRestoreNotificationMessage { MessageData = message });
 
             // The restore runs on a thread-pool task. The busy flag is cleared and the model
-            // expanded only after RestoreDeviceData returns.
+            // expanded after RestoreDeviceData returns or throws.
             Task.Factory.StartNew(() =>
                                 {
                                     DeviceModelNavigationViewModel.DeviceModelViewModel[0].RestoreDeviceData(IdentificationInfos);
 
                                     Messenger.Default.Send(new CommunicationStatusMessage { MessageData = false });
                                     DeviceModelNavigationViewModel.DeviceModelViewModel[0].IsExpanded = true;
-                                });
+                                }).ContinueWith(task => EndFailedTask(task, text => Messenger.Default.Send(new SaveRestoreFinalNotificationMessage { MessageData = text })),
+                                    TaskContinuationOptions.OnlyOnFaulted);
         }
 
         /// <summary>
@@ -1334,7 +1336,21 @@ namespace BRALADOR.ViewModels
 
                         Messenger.Default.Send(new SaveRestoreFinalNotificationMessage { MessageData = message });
                     }
-                });
+                }).ContinueWith(task => EndFailedTask(task, text => Messenger.Default.Send(new SaveRestoreFinalNotificationMessage { MessageData = text })),
+                    TaskContinuationOptions.OnlyOnFaulted);
+        }
+
+        /// <summary>
+        /// Ends a report, save or restore task that threw: the exception is logged, the busy flag
+        /// cleared and the model expanded, and the page shows the exception's text as the outcome.
+        /// </summary>
+        private void EndFailedTask(Task task, Action<string> sendFinalMessage)
+        {
+            Exception exception = task.Exception.GetBaseException();
+            Application.Current.Dispatcher?.Invoke(() => Messenger.Default.Send(new LoggingMessage(exception)));
+            Messenger.Default.Send(new CommunicationStatusMessage { MessageData = false });
+            DeviceModelNavigationViewModel.DeviceModelViewModel[0].IsExpanded = true;
+            sendFinalMessage(exception.Message);
         }
 
         /// <summary>
@@ -1693,14 +1709,14 @@ Output:
         private bool CheckIfModemDriverInstalled(string fileNameInf, string driverVersion)
         {
             Process process = null;
+            bool bIsWow64 = false;
+            IntPtr ptrOldVal = IntPtr.Zero;
 
             try
             {
-                bool bIsWow64 = false;
                 IsWow64Process(Process.GetCurrentProcess().Handle, out bIsWow64);
                 if (bIsWow64)
                 {
-                    IntPtr ptrOldVal = IntPtr.Zero;
                     Wow64DisableWow64FsRedirection(out ptrOldVal);
                 }
 
@@ -1728,6 +1744,8 @@ Output:
                 stdout = process.StandardOutput.ReadToEnd();
                 stderr = process.StandardError.ReadToEnd();
 
+                // The pipes may close just before the process has exited.
+                process.WaitForExit();
                 iExitCode = process.ExitCode;
                 process.Close();
 
@@ -1767,6 +1785,12 @@ Output:
                 process?.Close();
 
                 return false;
+            }
+            finally
+            {
+                // Redirection is switched on again for this thread, the UI thread during Initialize.
+                if (bIsWow64)
+                    Wow64RevertWow64FsRedirection(ptrOldVal);
             }
         }
 
@@ -1872,12 +1896,14 @@ Output:
 
         /// <summary>
         /// Win32 imports used by the driver helpers to detect a 32-bit process on 64-bit Windows
-        /// and to switch off file system redirection for the calling thread.
+        /// and to switch file system redirection off and on again for the calling thread.
         /// </summary>
         [DllImport("Kernel32.dll", CharSet = CharSet.Unicode, SetLastError = true)]
         private static extern bool IsWow64Process(IntPtr hProcess, out bool Wow64Process);
         [DllImport("Kernel32.dll", CharSet = CharSet.Unicode, SetLastError = true)]
         private static extern bool Wow64DisableWow64FsRedirection(out IntPtr OldValue);
+        [DllImport("Kernel32.dll", CharSet = CharSet.Unicode, SetLastError = true)]
+        private static extern bool Wow64RevertWow64FsRedirection(IntPtr OldValue);
 
         #endregion
 

@@ -396,7 +396,7 @@ namespace BRALADOR.ViewModels
                     // removes builtin Modem "Standardmodem" (internal serial port) from the list of listed com-ports
                     for (int index = ComPorts.Count - 1; index > -1; index--)
                     {
-                        if (ComPorts[index].Name.ToLower().Contains(comName.ToString().ToLower()))
+                        if (ComPorts[index].Name.Equals(comName.ToString(), StringComparison.OrdinalIgnoreCase))
                         {
                             ComPorts.RemoveAt(index); // Remove the internal serial port.
                         }
@@ -583,8 +583,8 @@ namespace BRALADOR.ViewModels
             {
                 ParameterViewModel obj = deviceModelViewModelMatched.GetParameterViewModel(@"001");
                 commInterface.ReadParameter(obj);
-                // Trailing blanks are trimmed from the tag. A null Value throws here.
-                deviceModelViewModelMatched.EnpDeviceTagRoot = obj.Value.ToString().TrimEnd();
+                // NULs are removed and trailing blanks trimmed from the tag. A null Value throws here.
+                deviceModelViewModelMatched.EnpDeviceTagRoot = obj.Value.ToString().Replace("\0", "").TrimEnd();
 
                 // Throws KeyNotFoundException when the identification has no DeviceRevision entry.
                 string rev = ((Dictionary<string, string>)identificationDictionary)[@"DeviceRevision"];
@@ -660,7 +660,7 @@ namespace BRALADOR.ViewModels
                     Messenger.Default.Send(new CommunicationStatusMessage() { MessageData = true });
                     ParameterViewModel obj = deviceModelViewModelMatched.GetParameterViewModel(@"001");
                     CommInterface.ReadParameter(obj);
-                    deviceModelViewModelMatched.EnpDeviceTagRoot = obj.Value.ToString().TrimEnd();
+                    deviceModelViewModelMatched.EnpDeviceTagRoot = obj.Value.ToString().Replace("\0", "").TrimEnd();
                     DeviceIdentificationStatus deviceIdentStatus = new DeviceIdentificationStatus
                     {
                         CommInterface = CommInterface,

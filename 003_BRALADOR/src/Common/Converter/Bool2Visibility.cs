@@ -37,15 +37,14 @@ namespace BRALADOR.Common.Converter
                                   object parameter,
                                   CultureInfo culture)
         {
-            // ConvertBack applies the same test to the incoming value but returns a Visibility
-            // rather than a bool, with Hidden instead of Collapsed: false gives Hidden, and true
-            // or a non-bool value gives Visible.
-            if (value is bool)
+            // ConvertBack turns the element's visibility back into the flag: Visible gives true,
+            // Hidden or Collapsed false, and a value of another type true.
+            if (value is Visibility)
             {
-                return (!(bool)value) ? Visibility.Hidden : Visibility.Visible;
+                return (Visibility)value == Visibility.Visible;
             }
 
-            return Visibility.Visible;
+            return true;
         }
     }
 }

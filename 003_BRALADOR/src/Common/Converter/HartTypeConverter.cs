@@ -81,8 +81,9 @@ namespace BRALADOR.Common.Converter
         [MethodImpl(MethodImplOptions.NoInlining)]
         private static byte[] StringToPacked(byte[] input)
         {
-            // If input length is smaller than 8, then complete it with spaces. 
-            byte[] byteArray = Encoding.ASCII.GetBytes(Encoding.ASCII.GetString(input).PadRight(8, ' '));
+            // If input length is smaller than 8, then complete it with spaces; a longer input is
+            // completed to a multiple of four.
+            byte[] byteArray = Encoding.ASCII.GetBytes(Encoding.ASCII.GetString(input).PadRight(System.Math.Max(8, (input.Length + 3) / 4 * 4), ' '));
 
             var list = new List<byte>();
             int i = 0;
@@ -91,7 +92,7 @@ namespace BRALADOR.Common.Converter
             {
                 // The low six bits of four characters are joined into one 24-bit value; four
                 // spaces (0x20) give 0x820820, and 'A' (0x41) keeps only 0x01. The padded length
-                // must be a multiple of four, or the reads at i + 1 to i + 3 throw.
+                // is a multiple of four, so the reads at i + 1 to i + 3 stay in the array.
                 int chars = ((int)(byteArray[i] & 0x3f) << 18) + ((int)(byteArray[i + 1] & 0x3f) << 12) +
                                 ((int)(byteArray[i + 2] & 0x3f) << 6) + (int)(byteArray[i + 3] & 0x3f);
                 var bytes = System.BitConverter.GetBytes(chars);

@@ -37,14 +37,14 @@ namespace BRALADOR.Common.Converter
                                   object parameter,
                                   CultureInfo culture)
         {
-            // ConvertBack repeats the same inverted test on the incoming value and returns a
-            // Visibility: false gives Visible, and true or a non-bool value gives Collapsed.
-            if (value is bool)
+            // ConvertBack turns the element's visibility back into the inverted flag: Visible gives
+            // false, Hidden or Collapsed true, and a value of another type true.
+            if (value is Visibility)
             {
-                return (!(bool)value) ? Visibility.Visible : Visibility.Collapsed;
+                return (Visibility)value != Visibility.Visible;
             }
 
-            return Visibility.Collapsed;
+            return true;
         }
     }
 }

@@ -92,7 +92,7 @@ namespace BRALADOR.Common.InputValidation
                     return new ValidationResult(false, "Length of binary string is greater than: " + ((config.ByteSize * 4) / 3).ToString());
                 }
                 //Check if the value is the correct format
-                string pattern = "[0-9A-Fa-f\n]+";
+                string pattern = "^[0-9A-Fa-f\n]+$";
                 Match result = Regex.Match((string)value, pattern);
                 if (!result.Success)
                 {

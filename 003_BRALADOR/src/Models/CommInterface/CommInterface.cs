@@ -71,6 +71,8 @@ namespace BRALADOR.Models.CommInterface
             reader.ReadToFollowing("Configuration");
             XmlSerializer serializer = new XmlSerializer(typeof(BRALADOR.Models.CommInterface.Configuration));
             this.Configuration = (BRALADOR.Models.CommInterface.Configuration)serializer.Deserialize(reader);
+            // Consumes this element's end tag, so the outer reader goes on with the next element.
+            reader.ReadEndElement();
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -81,12 +81,13 @@ namespace BRALADOR.Models.CommInterface
                 // Entries are added to the current dictionary, so a duplicate key makes
                 // Dictionary.Add throw.
                 ConfigProperties.Add(reader.GetAttribute("Key"), reader.ReadElementString());
-                // A nested Config element is only checked for right after a KV element.
-                if (reader.Name == "Config" && reader.IsStartElement())
+                // A nested Configuration element, as WriteXml writes it, is only checked for right
+                // after a KV element; it is kept under the key "Configuration".
+                if (reader.Name == "Configuration" && reader.IsStartElement())
                 {
                     XmlSerializer serializer = new XmlSerializer(typeof(Configuration));
                     Configuration value = (Configuration)serializer.Deserialize(reader);
-                    ConfigProperties.Add("Config", value);
+                    ConfigProperties.Add("Configuration", value);
                 }
             }
             reader.ReadEndElement();

@@ -68,9 +68,9 @@ namespace BRALADOR.ViewModels.CommInterfaces
             // OverflowException.
             NumberOfRetries = Convert.ToByte(model.ConfigProperties["NumberOfRetries"]);
             LogEnabled = Convert.ToBoolean(model.ConfigProperties["LogEnabled"]);
-            // This is a direct unboxing cast, so the stored value must be a boxed int: a boxed
-            // long, a byte or a string throws InvalidCastException.
-            Timeout = (int)model.ConfigProperties["Timeout"];
+            // Convert.ToInt32 accepts the boxed int a setter stored and the text a read-back XML
+            // configuration holds.
+            Timeout = Convert.ToInt32(model.ConfigProperties["Timeout"]);
 
             var config = (BRALADOR.Models.CommInterface.Configuration)model.ConfigProperties["Configuration"];
             // The class name is built from the nested model's Prefix; for example, a Prefix of
@@ -134,7 +134,7 @@ namespace BRALADOR.ViewModels.CommInterfaces
         [Browsable(false)]
         public int Timeout
         {
-            get { return (int)Model.ConfigProperties["Timeout"]; }
+            get { return Convert.ToInt32(Model.ConfigProperties["Timeout"]); }
             set
             {
                 Model.ConfigProperties["Timeout"] = value;

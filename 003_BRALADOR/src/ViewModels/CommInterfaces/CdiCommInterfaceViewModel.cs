@@ -341,8 +341,9 @@ namespace BRALADOR.ViewModels.CommInterfaces
                 catch (Exception ex)
                 {
                     // A retry is chosen only when the exception two levels down carries the
-                    // driver's short-read text; any other exception is reported at once.
-                    if (ex.InnerException != null && ex.InnerException.InnerException?.Message.Contains("The driver was unable to read the correct number of bytes as specified in the Cdi protocol") == true && count <= retries)
+                    // driver's short-read text; any other exception, and a short read on the last
+                    // attempt, is reported at once.
+                    if (ex.InnerException != null && ex.InnerException.InnerException?.Message.Contains("The driver was unable to read the correct number of bytes as specified in the Cdi protocol") == true && count < retries)
                     {
                         count++;
                         continue;

@@ -2,16 +2,17 @@
  * Holds the settings of a serial communication interface for display and editing. Modem name, data
  * bits, DTR, RTS, stop bits and both timeouts are read from and written straight into
  * Model.ConfigProperties, while the selected port and baud rate are kept in fields of this view
- * model. One constructor takes explicit values with defaults, fills the baud rate choices and
- * lists the COM port descriptions found by ComPortHelper. The other rebuilds the view model from
- * an existing Configuration. Setting the baud rate also broadcasts it through the default
- * Messenger, and Clone builds a new instance from the current values.
+ * model and in Model.ConfigProperties. Both constructors fill the baud rate choices and list the
+ * COM port descriptions found by ComPortHelper: one takes explicit values with defaults, the other
+ * rebuilds the view model from an existing Configuration. Setting the baud rate also broadcasts it
+ * through the default Messenger, and Clone builds a new instance from the current values.
  */
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.IO.Ports;
+using System.Linq;
 using System.Reflection;
 
 using BRALADOR.Common;
@@ -34,8 +35,7 @@ namespace BRALADOR.ViewModels.CommInterfaces
         #region Fields
 
         /// <summary>
-        /// Selected port text, kept only in this field; this class does not write it into
-        /// Model.ConfigProperties.
+        /// Selected port text; the SelectedPort setter also writes it into Model.ConfigProperties.
         /// </summary>
         private string selectedPort;
         
@@ -109,8 +109,8 @@ namespace BRALADOR.ViewModels.CommInterfaces
         }
 
         /// <summary>
-        /// Rebuilds the view model from stored settings. This constructor does not fill Ports or
-        /// BaudRates, so both stay null.
+        /// Rebuilds the view model from stored settings, with the same baud rate and port choices
+        /// as the other constructor.
         /// </summary>
         public SerialConfigurationViewModel(Configuration model)
         {
@@ -133,6 +133,9 @@ namespace BRALADOR.ViewModels.CommInterfaces
             // or number that Enum.Parse accepts, such as One.
             StopBits = (StopBits)Enum.Parse(typeof(StopBits), model.ConfigProperties["StopBits"].ToString());
             WriteTimeout = Convert.ToInt32(model.ConfigProperties["WriteTimeout"]);
+
+            BaudRates = new ObservableCollection<string> { "Automatic", "9600", "19200", "28800", "38400", "57600", "115200" };
+            Ports = new ObservableCollection<string>(ComPortHelper.GetAllComPorts().Select(portInfo => portInfo.Description));
         }
         #endregion Constructors
 

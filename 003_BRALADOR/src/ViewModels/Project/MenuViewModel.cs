@@ -119,11 +119,11 @@ namespace BRALADOR.ViewModels.Project
             string ColumnHeader1 = GetStringFromResources("braladorTable_Header_Value");
             string ColumnHeader2 = GetStringFromResources("braladorTable_Header_Flag");
             // The check compares exact runtime types, and a single DiagnosticSetting item switches
-            // the whole menu into table mode.
+            // the whole menu into table mode, whose rows are its diagnostic settings.
             DeviceModel_WS_FDC.Item diagElement = this.Model.Items.FirstOrDefault(item => item.GetType() == typeof(DeviceModel_WS_FDC.DiagnosticSetting));
             if (diagElement != null)
             {
-                foreach (DeviceModel_WS_FDC.Item item in this.Model.Items)
+                foreach (DeviceModel_WS_FDC.Item item in this.Model.Items.OfType<DeviceModel_WS_FDC.DiagnosticSetting>())
                 {
                     // Each row gets an empty name, and its TableHeader is the item's label in the
                     // current UI language. The object initializer runs after the row's own

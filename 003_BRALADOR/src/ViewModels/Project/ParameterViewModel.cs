@@ -1173,7 +1173,7 @@ namespace BRALADOR.ViewModels.Project
                 {
                     EnumListItem enumListItem = this.EnumList[i];
                     enumListItem.IsChecked =
-                        (enumListItem.EnumListValue & Convert.ToInt32(this.Value)) == enumListItem.EnumListValue;
+                        (enumListItem.EnumListValue & Convert.ToUInt64(this.Value)) == enumListItem.EnumListValue;
                     bufferEnumList.Add(enumListItem);
                 }
 
