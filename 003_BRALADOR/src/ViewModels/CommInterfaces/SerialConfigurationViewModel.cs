@@ -12,7 +12,6 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.IO.Ports;
-using System.Linq;
 using System.Reflection;
 
 using BRALADOR.Common;
@@ -90,22 +89,7 @@ namespace BRALADOR.ViewModels.CommInterfaces
             StopBits = stopBits;
             WriteTimeout = writeTimeout;
 
-            // Fixed choices in display order; Automatic comes first and is also the default
-            // selection.
-            BaudRates = new ObservableCollection<string> { "Automatic", "9600", "19200", "28800", "38400", "57600", "115200" };
-            
-            var portList = ComPortHelper.GetAllComPorts();
-            Ports = new ObservableCollection<string>();
-            ObservableCollection<string> tempPorts = new ObservableCollection<string>();
-
-            // Each port contributes its Description rather than a port name. The filled collection
-            // then replaces the empty one assigned above, raising a second Ports change
-            // notification.
-            foreach (ComPortInfo portInfo in portList)
-            {
-                tempPorts.Add(portInfo.Description);
-            }
-            Ports = tempPorts;
+            FillChoices();
         }
 
         /// <summary>
@@ -134,8 +118,30 @@ namespace BRALADOR.ViewModels.CommInterfaces
             StopBits = (StopBits)Enum.Parse(typeof(StopBits), model.ConfigProperties["StopBits"].ToString());
             WriteTimeout = Convert.ToInt32(model.ConfigProperties["WriteTimeout"]);
 
+            FillChoices();
+        }
+
+        /// <summary>
+        /// The baud rate and port choices, the same for both constructors.
+        /// </summary>
+        private void FillChoices()
+        {
+            // Fixed choices in display order; Automatic comes first and is also the default
+            // selection.
             BaudRates = new ObservableCollection<string> { "Automatic", "9600", "19200", "28800", "38400", "57600", "115200" };
-            Ports = new ObservableCollection<string>(ComPortHelper.GetAllComPorts().Select(portInfo => portInfo.Description));
+            
+            var portList = ComPortHelper.GetAllComPorts();
+            Ports = new ObservableCollection<string>();
+            ObservableCollection<string> tempPorts = new ObservableCollection<string>();
+
+            // Each port contributes its Description rather than a port name. The filled collection
+            // then replaces the empty one assigned above, raising a second Ports change
+            // notification.
+            foreach (ComPortInfo portInfo in portList)
+            {
+                tempPorts.Add(portInfo.Description);
+            }
+            Ports = tempPorts;
         }
         #endregion Constructors
 
