@@ -9,7 +9,6 @@ using System.IO;
 using System.Reflection;
 using System.Diagnostics;
 using System.Windows.Forms;
-using System.Security.Cryptography;
 
 
  namespace DriverInstaller
@@ -31,12 +30,12 @@ using System.Security.Cryptography;
         {
             try
             {
-                var currentDirPath = System.IO.Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
+                var currentDirPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
                 var logFilePath = Path.Combine(currentDirPath, "install_log.txt");
                 if (File.Exists(logFilePath))
                     File.Delete(logFilePath);
 
-                logger = new FileLogger(Path.Combine(logFilePath));
+                logger = new FileLogger(logFilePath);
             }
             catch (Exception e)
             {
@@ -129,7 +128,6 @@ using System.Security.Cryptography;
                 // system redirection would otherwise hide from System32. /subdirs also searches
                 // folders below the given path.
                 proc.StartInfo.FileName = @"C:\Windows\System32\cmd.exe";
-                string command = driverFilePath ?? "";
                 proc.StartInfo.Arguments = "/c C:\\Windows\\Sysnative\\PnPutil.exe /add-driver \"" + driverFilePath + "\" /subdirs /install";
                 logger.Log("###### Install driver file: " + driverFilePath);
                 proc.Start();
