@@ -56,7 +56,7 @@ namespace ModemDriverInstaller
                 }
 
                 // Occure an error creating the Log file? doesn't matter as we log into it and write to console - no prob.
-                logger = new FileLogger(Path.Combine(new string[] { filePath }));
+                logger = new FileLogger(filePath);
             }
             catch (Exception ex)
             {
@@ -72,10 +72,10 @@ namespace ModemDriverInstaller
                 InitLogger();
 
                 // The drivers are located in the App-Dir
-                var workingDirect = Directory.GetParent(Assembly.GetExecutingAssembly().Location);
+                var workingDirectory = Directory.GetParent(Assembly.GetExecutingAssembly().Location);
 
                 // Modem Drivers directory
-                var directoryPath = Path.Combine(new string[] { workingDirect.FullName, "ModemDrivers" });
+                var directoryPath = Path.Combine(workingDirectory.FullName, "ModemDrivers");
 
                 // Ok, let's search
                 if (!Directory.Exists(directoryPath))
@@ -112,7 +112,7 @@ namespace ModemDriverInstaller
             try
             {
                 // check if driver file exist
-                var driverFilePath = Path.Combine(new string[] { directoryPath, fileNameInf });
+                var driverFilePath = Path.Combine(directoryPath, fileNameInf);
 
                 // exists inf file do not exist
                 if (!File.Exists(driverFilePath))
