@@ -282,10 +282,10 @@ public class CdiDllWrapper : IDisposable
 
     uint returnCode = _cdiStart(ComPort);
 
-    // Return code 0x80000001 means the port's engine runs already, so the port can be used as
+    // StartErrorEngineStarted means the port's engine runs already, so the port can be used as
     // it is. Any other nonzero code throws here before DeviceHandle is set, so a failed start
     // leaves the wrapper unconnected but still initialized.
-    if (returnCode != 0x80000001)
+    if (returnCode != (uint)CdiDllErrorCodes.StartErrorEngineStarted)
       CheckReturnCode(returnCode);
 
     // connect succeeded -->

@@ -6,7 +6,6 @@
  * error. Short-id get and set, and plain send, always throw NotImplementedException.
  */
 using System;
-using Jalvirio.Watson.CommInterfaces.Cdi;
 using Jalvirio.Logging;
 using Jalvirio.WATSON;
 
