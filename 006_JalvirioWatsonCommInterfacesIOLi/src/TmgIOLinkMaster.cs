@@ -101,19 +101,19 @@ namespace Jalvirio.Watson.CommInterfaces.IOLink
         private bool _isConnected;
 
         public TmgIOLinkMaster(int serialPort, int ioLinkPin, uint timeout = 3000, ILogger logger = null) 
-            : this(serialPort, (IOLinkPin)((byte)ioLinkPin), timeout, logger) {}
+            : this(serialPort, (IOLinkPin)ioLinkPin, timeout, logger) {}
 
         public TmgIOLinkMaster(int serialPort, IOLinkPin ioLinkPin = IOLinkPin.Pin4, uint timeout = 3000, ILogger logger = null) : base(logger: logger)
         {
             SerialPort = serialPort;
             IOLinkPin = ioLinkPin;
-            Timeout = System.TimeSpan.FromMilliseconds(timeout);
+            Timeout = TimeSpan.FromMilliseconds(timeout);
             _tmgIOLinkModem = new TMGIOLUSBIF20.clsTMGIOLUSBIF20();
         }
 
         public int SerialPort { get; }
         public IOLinkPin IOLinkPin { get; }
-        public System.TimeSpan Timeout { get; }
+        public TimeSpan Timeout { get; }
         public override bool IsConnectionOpen => _isConnected;
 
         [Obsolete("Write access to Direct Parameter Page 1 is not supported by TMG dll")]
@@ -165,7 +165,7 @@ namespace Jalvirio.Watson.CommInterfaces.IOLink
             Logger.DebugCall();
             if (IsConnectionOpen)
             {
-                Logger.Debug($"Connection is already open!");
+                Logger.Debug("Connection is already open!");
                 Logger.DebugReturn();
                 return;
             }
@@ -234,7 +234,7 @@ namespace Jalvirio.Watson.CommInterfaces.IOLink
             Logger.DebugCall();
             if (!IsConnectionOpen)
             {
-                Logger.Debug($"Connection is already closed!");
+                Logger.Debug("Connection is already closed!");
                 Logger.DebugReturn();
                 return;
             }
@@ -345,7 +345,7 @@ namespace Jalvirio.Watson.CommInterfaces.IOLink
         {
             Logger.Debug($"Call: {this}.{nameof(CheckReturnCode)}({code})");
             if ((ushort)code == 0) return;
-            if (Enum.IsDefined(typeof(IOLinkErrorCode), (ushort)code)) CheckErrorCode((IOLinkErrorCode)(int)(ushort)code);
+            if (Enum.IsDefined(typeof(IOLinkErrorCode), (ushort)code)) CheckErrorCode((IOLinkErrorCode)(ushort)code);
             if ((int)code < 0)
             {
                 var message =
@@ -369,8 +369,7 @@ namespace Jalvirio.Watson.CommInterfaces.IOLink
         {
             try
             {
-                var result = func.Invoke();
-                return result;
+                return func.Invoke();
             }
             catch (IOLinkInterfaceException)
             {
