@@ -35,8 +35,7 @@ namespace Jalvirio.WATSON
             string key = ReferenceParameter.EnumList.Find(entry => entry.value == referenceEnumValue).name;
             // Throws KeyNotFoundException when no condition is configured for the current enum
             // name.
-            object connValue = Conditions[key];
-            return connValue;
+            return Conditions[key];
         }
 
     }

@@ -21,7 +21,7 @@ namespace Jalvirio.WATSON
         /// </summary>
         /// <param name="message">Exception message text.</param>
         /// <param name="inner">Inner exception.</param>
-        public ConnectionException(string message, System.Exception inner) : base (message, inner)
+        public ConnectionException(string message, Exception inner) : base (message, inner)
         { }
         /// <summary>
         /// Constructor for serialized exception.

@@ -1,4 +1,3 @@
-using Jalvirio.WATSON;
 
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

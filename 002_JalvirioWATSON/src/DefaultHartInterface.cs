@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using Jalvirio.WATSON;
 
 namespace Jalvirio.WATSON
 {
@@ -281,9 +280,7 @@ public sealed class DefaultHartInterface : IHartInterface
     public List<IPort> GetPorts(HartCommInterfacePortTypes type)
     {
         // Unlike the CDI default, this returns an empty list rather than null.
-        List<IPort> ret = new List<IPort>();
-
-        return ret;
+        return new List<IPort>();
     }
 }
 }

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using Jalvirio.WATSON;
 
 namespace Jalvirio.WATSON
 {

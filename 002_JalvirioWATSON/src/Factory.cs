@@ -41,7 +41,7 @@ namespace Jalvirio.WATSON
             // The filter tests the assembly's full name, not its file name. The list keeps the
             // order GetAssemblies returns, and that order decides which implementation
             // FindImplementation finds first.
-            Assemblies = AppDomain.CurrentDomain.GetAssemblies().Where(asmbly => asmbly.FullName.Contains("WATSON")).ToList();
+            Assemblies = AppDomain.CurrentDomain.GetAssemblies().Where(assembly => assembly.FullName.Contains("WATSON")).ToList();
         }
 
         /// <summary>
@@ -195,9 +195,7 @@ namespace Jalvirio.WATSON
             // Every type found is created with its parameterless constructor, so one type without
             // such a constructor makes the whole call throw. ToList creates all instances now
             // rather than during enumeration.
-            var instances = FindImplementations(typeof(T)).Select(type => (T)Activator.CreateInstance(type)).ToList();
-
-            return instances;
+            return FindImplementations(typeof(T)).Select(type => (T)Activator.CreateInstance(type)).ToList();
         }
 
         /// <summary>
@@ -209,9 +207,7 @@ namespace Jalvirio.WATSON
         {
             // Passes Activator.CreateInstance(Type) as a method group; creation is eager and
             // parameterless, as in the generic overload.
-            var instances = FindImplementations(iface).Select(Activator.CreateInstance).ToList();
-
-            return instances;
+            return FindImplementations(iface).Select(Activator.CreateInstance).ToList();
         }
 
         /// <summary>
@@ -246,8 +242,8 @@ namespace Jalvirio.WATSON
         {
             var types = new List<Type>();
 
-            foreach (var types1 in Assemblies.Select(assembly => assembly.GetTypes().Where(type => t.IsAssignableFrom(type) && !type.IsAbstract)))
-                types.AddRange(types1);
+            foreach (var assemblyTypes in Assemblies.Select(assembly => assembly.GetTypes().Where(type => t.IsAssignableFrom(type) && !type.IsAbstract)))
+                types.AddRange(assemblyTypes);
 
             // An empty result throws, so callers never receive an empty sequence.
             if (types.Count == 0) throw new InstanceNotFoundException();
