@@ -125,15 +125,13 @@ namespace BRALADOR.Common
             var types = FindImplementations(typeof(T)).ToList();
             // Every implementation found is created with its parameterless constructor; if none is
             // found, FindImplementations throws.
-            var result = types.Select(type => (T)Activator.CreateInstance(type)).ToList();
-            return result;
+            return types.Select(type => (T)Activator.CreateInstance(type)).ToList();
         }
 
         public static IEnumerable<object> GetAllInstances(Type iface)
         {
             var types = FindImplementations(iface).ToList();
-            var result = types.Select(Activator.CreateInstance).ToList();
-            return result;
+            return types.Select(Activator.CreateInstance).ToList();
         }
 
         private static Type FindImplementation(Type t)

@@ -43,8 +43,7 @@ namespace BRALADOR.Common
     {     
       // Creates an instance with its parameterless constructor; the instance is not added to the
       // registry.
-      var result = Activator.CreateInstance(type);
-      return result;
+      return Activator.CreateInstance(type);
     }
 
     #endregion

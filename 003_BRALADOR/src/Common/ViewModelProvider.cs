@@ -112,8 +112,7 @@ namespace BRALADOR.Common
     {
       // Unlike the generic overloads, this one does not register the result.
       var ctorParams = new[] { model };
-      var result = Activator.CreateInstance(type, ctorParams);
-      return result;
+      return Activator.CreateInstance(type, ctorParams);
     }
 
     #endregion

@@ -161,7 +161,7 @@ namespace BRALADOR.ViewModels
             // filtering below.
             List<string> names = rk?.OpenSubKey(@"SYSTEM\CurrentControlSet\Enum")?.OpenSubKey("USB")?.OpenSubKey("VID_16C0&PID_0483&MI_02")?.GetValueNames().ToList();
             // Keeps only value names containing "PortName", compared case-insensitively.
-            var comPortToIgnoreCollection = names?.FindAll(item => item.ToLower().Contains($"PortName".ToLower()));
+            var comPortToIgnoreCollection = names?.FindAll(item => item.ToLower().Contains("PortName".ToLower()));
 
             if (comPortToIgnoreCollection != null)
             {
@@ -187,7 +187,7 @@ namespace BRALADOR.ViewModels
                 IsDialogOpen = true;
                 var rm = new ResourceManager(typeof(BRALADOR.Properties.Resources));
                 // The notification text is read from the resources in the current UI culture.
-                var notificationString = rm.GetString($"strSeveralPorts", Thread.CurrentThread.CurrentUICulture);
+                var notificationString = rm.GetString("strSeveralPorts", Thread.CurrentThread.CurrentUICulture);
                 Info = notificationString;
                 Messenger.Default.Send(new CommunicationStatusMessage() { MessageData = false });
                 return;
@@ -255,11 +255,11 @@ namespace BRALADOR.ViewModels
                 }
             }
             //if fail to established a connection
-            var rm1 = new ResourceManager(typeof(BRALADOR.Properties.Resources));
-            var notificationString1 = rm1.GetString($"strNoDeviceFound", Thread.CurrentThread.CurrentUICulture);
-            Messenger.Default.Send(new CommunicationDataMessage() { MessageData = notificationString1 });
+            var resourceManager = new ResourceManager(typeof(BRALADOR.Properties.Resources));
+            var noDeviceNotification = resourceManager.GetString("strNoDeviceFound", Thread.CurrentThread.CurrentUICulture);
+            Messenger.Default.Send(new CommunicationDataMessage() { MessageData = noDeviceNotification });
             IsDialogOpen = true;
-            Info = notificationString1;
+            Info = noDeviceNotification;
             Messenger.Default.Send(new CommunicationStatusMessage() { MessageData = false });
             Messenger.Default.Send(new ShowLoggingOnSnackbarMessage() { MessageData = true });
         }

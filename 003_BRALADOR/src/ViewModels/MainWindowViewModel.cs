@@ -944,10 +944,8 @@ namespace BRALADOR.ViewModels
         {
             CultureHandler.UpdateDefinedCulture(false);
 
-            ResourceManager res_man = new ResourceManager("BRALADOR.Properties.Resources", GetType().Assembly);
-            string stringToReturn = res_man.GetString(resourceKey, Thread.CurrentThread.CurrentUICulture);
-
-            return stringToReturn;
+            ResourceManager resourceManager = new ResourceManager("BRALADOR.Properties.Resources", GetType().Assembly);
+            return resourceManager.GetString(resourceKey, Thread.CurrentThread.CurrentUICulture);
         }
 
         /// <summary>

@@ -21,7 +21,7 @@ namespace BRALADOR.Common.Exceptions
         /// </summary>
         /// <param name="message">Exception message text.</param>
         /// <param name="inner">Inner exception.</param>
-        public DeviceIdentificationException(string message, System.Exception inner) : base (message, inner)
+        public DeviceIdentificationException(string message, Exception inner) : base (message, inner)
         { }
         /// <summary>
         /// Constructor for serialized exception.

@@ -101,7 +101,7 @@ namespace BRALADOR.ViewModels.CommInterfaces
             // Type.GetType with a name that is not assembly-qualified returns null when the type
             // is not found, and Configuration is then left null.
             if (type != null)
-                Configuration = (IConfigurationViewModel)Factory.GetInstance(System.Type.GetType(className), args);
+                Configuration = (IConfigurationViewModel)Factory.GetInstance(type, args);
             else
                 Configuration = null;
         }
@@ -115,7 +115,7 @@ namespace BRALADOR.ViewModels.CommInterfaces
             try
             {
                 //Send a message to the Log usercontrol to show a log message
-                Application.Current.Dispatcher?.Invoke(() => Messenger.Default.Send(new LoggingMessage(Jalvirio.Logging.LogLevel.Info, $"Opening Serial Port...")));
+                Application.Current.Dispatcher?.Invoke(() => Messenger.Default.Send(new LoggingMessage(Jalvirio.Logging.LogLevel.Info, "Opening Serial Port...")));
 
                 // Skips building a second client on a port that is already open, returning the
                 // previously cached identification.
@@ -143,7 +143,7 @@ namespace BRALADOR.ViewModels.CommInterfaces
                 // The client's own logger is a NullLogger; progress reaches the user through
                 // Messenger instead.
                 cdiWrapper = new CdiSerialClient(port, baud, retr, timeout, logEnabled, new Jalvirio.Logging.NullLogger());
-                Application.Current.Dispatcher?.Invoke(() => Messenger.Default.Send(new LoggingMessage(Jalvirio.Logging.LogLevel.Info, $"Opening CDI Port...")));
+                Application.Current.Dispatcher?.Invoke(() => Messenger.Default.Send(new LoggingMessage(Jalvirio.Logging.LogLevel.Info, "Opening CDI Port...")));
                 cdiWrapper.OpenConnection();
                 // If the client fails to open without throwing, identification is skipped and
                 // IsConnected ends up false.
@@ -152,7 +152,7 @@ namespace BRALADOR.ViewModels.CommInterfaces
                     //  Identify the DUT
                     try
                     {
-                        Application.Current.Dispatcher?.Invoke(() => Messenger.Default.Send(new LoggingMessage(Jalvirio.Logging.LogLevel.Info, $"Identifying DUT...")));
+                        Application.Current.Dispatcher?.Invoke(() => Messenger.Default.Send(new LoggingMessage(Jalvirio.Logging.LogLevel.Info, "Identifying DUT...")));
                         // The zero address returns the identification block. It needs at least
                         // seven bytes: 0–1 hold the part number, 2 holds the slot and 3–6 hold the
                         // firmware. A shorter reply makes GetRange throw, which the general
@@ -173,7 +173,7 @@ namespace BRALADOR.ViewModels.CommInterfaces
                         byte[] serialNumberBytes;
                         try
                         {
-                            Application.Current.Dispatcher?.Invoke(() => Messenger.Default.Send(new LoggingMessage(Jalvirio.Logging.LogLevel.Info, $"Reading the serial number...")));
+                            Application.Current.Dispatcher?.Invoke(() => Messenger.Default.Send(new LoggingMessage(Jalvirio.Logging.LogLevel.Info, "Reading the serial number...")));
                             // Any failure reading the serial number, not only a connection error,
                             // falls back to the single byte 255.
                             serialNumberBytes = cdiWrapper.ReadParameter(2, 27, 0, 0);

@@ -28,8 +28,7 @@ namespace BRALADOR.ViewModels.Helpers
                 object instanceOfMyType = result.CompiledAssembly.CreateInstance("Support.ConditionChecker");
                 //Get the method info
                 MethodInfo execute = instanceOfMyType.GetType().GetMethod("Execute");
-                bool ret = (bool)execute.Invoke(instanceOfMyType, null);
-                return ret;
+                return (bool)execute.Invoke(instanceOfMyType, null);
             } else
             {
                 throw new Exception("DynamicResourceHelper.VerifyConditions, could not parse: " + codeSnippet);

@@ -106,13 +106,11 @@ namespace BRALADOR.ViewModels.Helpers
         {
             var behavior = new EventBehavior(routedEvent);
 
-            var prop = DependencyProperty.RegisterAttached(
+            return DependencyProperty.RegisterAttached(
                 name,
                 typeof(ICommand),
                 typeof(T),
                 new PropertyMetadata(behavior.CallBack));
-
-            return prop;
         }
     }
 }

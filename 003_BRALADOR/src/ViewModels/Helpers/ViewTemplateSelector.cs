@@ -28,11 +28,10 @@ namespace BRALADOR.ViewModels.Helpers
                             if (view != null)
                             {
                                 FrameworkElementFactory frameworkElementFactory = new FrameworkElementFactory(viewType);
-                                DataTemplate template = new DataTemplate(type)
+                                return new DataTemplate(type)
                                 {
                                     VisualTree = frameworkElementFactory
                                 };
-                                return template;
                             }
                         }
                     }

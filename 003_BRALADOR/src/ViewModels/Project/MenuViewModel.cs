@@ -185,8 +185,7 @@ namespace BRALADOR.ViewModels.Project
             // embedded in this view model's assembly. GetString returns null for a key that is not
             // present.
             var rm = new ResourceManager("BRALADOR.Properties.Resources", GetType().Assembly);
-            var temp = rm.GetString(resourceKey, System.Threading.Thread.CurrentThread.CurrentUICulture);
-            return temp;
+            return rm.GetString(resourceKey, System.Threading.Thread.CurrentThread.CurrentUICulture);
         }
 
         /// <summary>

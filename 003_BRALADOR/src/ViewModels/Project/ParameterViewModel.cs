@@ -1374,8 +1374,7 @@ namespace BRALADOR.ViewModels.Project
         /// </summary>
         public object Clone()
         {
-            ParameterViewModel parameterViewModel = new ParameterViewModel((Parameter)this.Model.Clone());
-            return parameterViewModel;
+            return new ParameterViewModel((Parameter)this.Model.Clone());
         }
 
         #endregion
