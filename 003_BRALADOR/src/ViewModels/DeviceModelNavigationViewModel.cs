@@ -257,21 +257,21 @@ namespace BRALADOR.ViewModels
                                         // level index, as for grid parameters; for example level 3
                                         // against index 3 is editable, while level 4 against
                                         // index 3 stays read-only.
-                                        var accesLevel = item.DiagnosticBehaviourSetting.AccessLevels.Find(x => x.Name.Equals("Write")).Value;
-                                        if (accesLevel == UserLevelAccessCode.Always)
+                                        var accessLevel = item.DiagnosticBehaviourSetting.AccessLevels.Find(x => x.Name.Equals("Write")).Value;
+                                        if (accessLevel == UserLevelAccessCode.Always)
                                             item.IsColumnValue1ReadOnly = true;
                                         else
                                         {
-                                            if ((int)accesLevel <= currentUserLevelIndex)
+                                            if ((int)accessLevel <= currentUserLevelIndex)
                                                 item.IsColumnValue1ReadOnly = false;
                                             else
                                                 item.IsColumnValue1ReadOnly = true;
                                         }
 
-                                        accesLevel = item.StatusSignalSetting.AccessLevels.Find(x => x.Name.Equals("Write")).Value;
-                                        if (accesLevel == UserLevelAccessCode.Always)
+                                        accessLevel = item.StatusSignalSetting.AccessLevels.Find(x => x.Name.Equals("Write")).Value;
+                                        if (accessLevel == UserLevelAccessCode.Always)
                                             item.IsColumnValue2ReadOnly = true;
-                                        else if ((int)accesLevel <= currentUserLevelIndex)
+                                        else if ((int)accessLevel <= currentUserLevelIndex)
                                             item.IsColumnValue2ReadOnly = false;
                                         else
                                             item.IsColumnValue2ReadOnly = true;
@@ -583,10 +583,10 @@ namespace BRALADOR.ViewModels
             // Maps the raw value to its enum element name and parses that name as
             // UserLevelAccessCode. The unboxing cast requires Value to hold a ushort. If parsing
             // fails, TryParse leaves the default member, whose integer value becomes the index.
-            var enumtListText = userLevel.EnumList.Find(item => item.EnumListValue == (ushort)userLevel.Value).EnumListElement;
-            UserLevelAccessCode enum_type;
-            Enum.TryParse(enumtListText, out enum_type);
-            return (int)enum_type;
+            var enumListText = userLevel.EnumList.Find(item => item.EnumListValue == (ushort)userLevel.Value).EnumListElement;
+            UserLevelAccessCode userLevelAccessCode;
+            Enum.TryParse(enumListText, out userLevelAccessCode);
+            return (int)userLevelAccessCode;
         }
 
         /// <summary>

@@ -300,11 +300,11 @@ namespace BRALADOR.ViewModels
         public int PositonMarker
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return positonMarker; }
+            get { return positionMarker; }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
-                positonMarker = value;
+                positionMarker = value;
                 OnPropertyChanged(nameof(PositonMarker));
             }
         }
@@ -341,7 +341,7 @@ namespace BRALADOR.ViewModels
         /// </summary>
         private ObservableCollection<LoggingMessage> commReport;
         private LoggingMessage commMessage;
-        private int positonMarker;
+        private int positionMarker;
         private bool showHexadecimal;
         #endregion
     }

@@ -520,14 +520,14 @@ namespace BRALADOR.ViewModels
                     // of UnkownDeviceIdentification is looked up in the current UI culture.
                     ResourceManager manager =
                         new ResourceManager(@"BRALADOR.Properties.Resources", GetType().Assembly);
-                    var unkownDeviceIdentification =
+                    var unknownDeviceIdentification =
                         manager.GetString(nameof(Properties.Resources.UnkownDeviceIdentification),
                             Thread.CurrentThread.CurrentUICulture);
                     Messenger.Default.Send(new CommunicationDataMessage()
-                        { MessageData = unkownDeviceIdentification });
+                        { MessageData = unknownDeviceIdentification });
                     // Opens the dialog, which shows Info.
                     IsDialogOpen = true;
-                    Info = unkownDeviceIdentification;
+                    Info = unknownDeviceIdentification;
 
                     Messenger.Default.Send(new CommunicationStatusMessage() { MessageData = false });
                     Messenger.Default.Send(new ShowLoggingOnSnackbarMessage() { MessageData = true });

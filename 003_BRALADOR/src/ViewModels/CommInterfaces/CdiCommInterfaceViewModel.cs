@@ -136,13 +136,13 @@ namespace BRALADOR.ViewModels.CommInterfaces
                 // FormatException, which the general handler below logs before closing the
                 // connection.
                 int baud = int.Parse(((SerialConfigurationViewModel)((CDIInterfaceConfigurationViewModel)Configuration).Configuration).SelectedBaudRate);
-                byte retr = ((CDIInterfaceConfigurationViewModel)Configuration).NumberOfRetries;
+                byte retries = ((CDIInterfaceConfigurationViewModel)Configuration).NumberOfRetries;
                 int timeout = ((CDIInterfaceConfigurationViewModel)Configuration).Timeout;
                 bool logEnabled = ((CDIInterfaceConfigurationViewModel)Configuration).LogEnabled;
 
                 // The client's own logger is a NullLogger; progress reaches the user through
                 // Messenger instead.
-                cdiWrapper = new CdiSerialClient(port, baud, retr, timeout, logEnabled, new Jalvirio.Logging.NullLogger());
+                cdiWrapper = new CdiSerialClient(port, baud, retries, timeout, logEnabled, new Jalvirio.Logging.NullLogger());
                 Application.Current.Dispatcher?.Invoke(() => Messenger.Default.Send(new LoggingMessage(Jalvirio.Logging.LogLevel.Info, "Opening CDI Port...")));
                 cdiWrapper.OpenConnection();
                 // If the client fails to open without throwing, identification is skipped and

@@ -44,13 +44,13 @@ namespace BRALADOR.ViewModels.Helpers
         private void EventHandler(object sender, RoutedEventArgs e)
         {
             // Get DependencyObject
-            var depenencyObject = sender as DependencyObject;
+            var dependencyObject = sender as DependencyObject;
 
             // check for success
-            if (depenencyObject != null)
+            if (dependencyObject != null)
             {
                 // get registered ICommand 
-                var command = depenencyObject.GetValue(property) as ICommand;
+                var command = dependencyObject.GetValue(property) as ICommand;
 
                 // execute command
                 if (command != null)

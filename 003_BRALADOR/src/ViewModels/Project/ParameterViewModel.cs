@@ -38,11 +38,11 @@ namespace BRALADOR.ViewModels.Project
     {
         #region Private data
 
-        private ICommand pg;
-        private ICommand ph;
-        private ICommand pi;
-        private ICommand pj;
-        private ICommand pk;
+        private ICommand returnCommand;
+        private ICommand getBitEnumContentCommand;
+        private ICommand valueChangedCommand;
+        private ICommand selectedValueChangedCommand;
+        private ICommand restoreValueCommand;
 
         /// <summary>
         /// Display labels for the enum items, built once in the constructors in the UI language
@@ -91,27 +91,27 @@ namespace BRALADOR.ViewModels.Project
         /// Command for use in View
         /// </summary>
         [System.ComponentModel.Browsable(false)]
-        public ICommand ReturnCommand { get => pg; set => pg = value; }
+        public ICommand ReturnCommand { get => returnCommand; set => returnCommand = value; }
         /// <summary>
         /// Command for use in View
         /// </summary>
         [System.ComponentModel.Browsable(false)]
-        public ICommand GetBitEnumContentCommand { get => ph; set => ph = value; }
+        public ICommand GetBitEnumContentCommand { get => getBitEnumContentCommand; set => getBitEnumContentCommand = value; }
         /// <summary>
         /// Command for use in View
         /// </summary>
         [System.ComponentModel.Browsable(false)]
-        public ICommand ValueChangedCommand { get => pi; set => pi = value; }
+        public ICommand ValueChangedCommand { get => valueChangedCommand; set => valueChangedCommand = value; }
         /// <summary>
         /// Command for use in View
         /// </summary>
         [System.ComponentModel.Browsable(false)]
-        public ICommand SelectedValueChangedCommand { get => pj; set => pj = value; }
+        public ICommand SelectedValueChangedCommand { get => selectedValueChangedCommand; set => selectedValueChangedCommand = value; }
         /// <summary>
         /// Command for use in View
         /// </summary>
         [System.ComponentModel.Browsable(false)]
-        public ICommand RestoreValueCommand { get => pk; set => pk = value; }
+        public ICommand RestoreValueCommand { get => restoreValueCommand; set => restoreValueCommand = value; }
 
         #endregion
 
@@ -1190,11 +1190,11 @@ namespace BRALADOR.ViewModels.Project
         /// </summary>
         protected uint ConvertBitList2Value()
         {
-            uint wert = 0;
+            uint value = 0;
             
             if (this.EnumList == null)
             {
-                return wert;
+                return value;
             }
 
             if (this.Type == ParameterType.t_enum || this.Type == ParameterType.t_timeValue ||
@@ -1204,12 +1204,12 @@ namespace BRALADOR.ViewModels.Project
                 {
                     if (this.EnumList[i].IsChecked)
                     {
-                        wert |= this.EnumList[i].EnumListValue;
+                        value |= this.EnumList[i].EnumListValue;
                     }
                 }
             }
 
-            return wert;
+            return value;
         }
 
         #endregion Protected methods
