@@ -24,7 +24,7 @@ namespace Tests
         }
     }
 
-    /// <summary>C1 CdiDllWrapper and C2 CdiSerialClient (005) against the CDIProtocolDLL stand-in.</summary>
+    /// <summary>CdiDllWrapper and CdiSerialClient (005) against the CDIProtocolDLL stand-in.</summary>
     [Collection("CDI device")]
     public class CdiTests
     {

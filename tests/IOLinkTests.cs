@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>I1 TmgIOLinkMaster (006) against the TMGIOLUSBIF20 stand-in: one master on COM7.</summary>
+    /// <summary>TmgIOLinkMaster (006) against the TMGIOLUSBIF20 stand-in: one master on COM7.</summary>
     public class IOLinkTests
     {
         [Fact]

@@ -5,7 +5,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// M1 (004 ModemDriverInstaller) and D1 (001 DriverInstaller run by Mono's installutil): each present
+    /// 004 ModemDriverInstaller and 001 DriverInstaller (run by Mono's installutil): each present
     /// mapped .inf reaches the PnPutil stand-in, each absent one and a missing folder are logged.
     /// </summary>
     public class InstallerTests

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>Jobs W1–W8 of 002 Jalvirio.WATSON.</summary>
+    /// <summary>002 Jalvirio.WATSON.</summary>
     public class WatsonTests
     {
         [Fact]
