@@ -23,15 +23,15 @@ namespace BRALADOR.Common
             var baseDirectory = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) ?? "./";
             var files = Directory.GetFiles(baseDirectory, "BRALADOR*.dll");
 
-            foreach (var asmbly in files)
+            foreach (var file in files)
             {
                 // A failure loading any file escapes the static constructor and surfaces as a
                 // TypeInitializationException on first use of Factory.
-                AppDomain.CurrentDomain.Load(AssemblyName.GetAssemblyName(asmbly));
+                AppDomain.CurrentDomain.Load(AssemblyName.GetAssemblyName(file));
             }
 
             Assemblies = AppDomain.CurrentDomain.GetAssemblies() // includes all application assemblies, and only previously loaded plugins.
-                .Where(asmbly => asmbly.FullName.Contains("BRALADOR")) // only our assemblies or plugins that follow our spec
+                .Where(assembly => assembly.FullName.Contains("BRALADOR")) // only our assemblies or plugins that follow our spec
                .ToList();
         }
 
@@ -138,8 +138,8 @@ namespace BRALADOR.Common
         {
             // The first hit wins, so the implementation returned depends on assembly order and on
             // type order within each assembly.
-            foreach (var asmbly in Assemblies) {
-              foreach (var type in asmbly.GetTypes()) {
+            foreach (var assembly in Assemblies) {
+              foreach (var type in assembly.GetTypes()) {
                 if (t.IsAssignableFrom(type) && !type.IsAbstract) {
                   return type;
                 }
@@ -151,8 +151,8 @@ namespace BRALADOR.Common
 
         private static Type FindImplementation(Type t, string typeName)
         {
-            foreach (var asmbly in Assemblies) {
-              foreach (var type in asmbly.GetTypes()) {
+            foreach (var assembly in Assemblies) {
+              foreach (var type in assembly.GetTypes()) {
                 if (type.Name == typeName && t.IsAssignableFrom(type) && !type.IsAbstract) {
                   return type;
                 }
@@ -166,8 +166,8 @@ namespace BRALADOR.Common
         {
             var types = new List<Type>();
 
-            foreach (var asmbly in Assemblies) {
-              types.AddRange(asmbly.GetTypes().Where(type => t.IsAssignableFrom(type) && type.IsAbstract == false));
+            foreach (var assembly in Assemblies) {
+              types.AddRange(assembly.GetTypes().Where(type => t.IsAssignableFrom(type) && type.IsAbstract == false));
             }
 
             // Unlike the single lookups, this one treats an empty result as failure instead of
