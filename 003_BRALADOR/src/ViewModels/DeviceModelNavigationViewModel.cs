@@ -377,15 +377,15 @@ namespace BRALADOR.ViewModels
                             ParameterViewModel selectorParameter = DeviceModelViewModel[0].GetParameterViewModel(row.Minimum.SelectorParameter);
                             // Requires the selector's current value to appear in its enum list and
                             // a selection item to carry that element name; First throws otherwise.
-                            string enum_list_element = selectorParameter.EnumList.First(x => x.EnumListValue == Convert.ToUInt32(selectorParameter.Value)).EnumListElement;
-                            var minimum = row.Minimum.SelectionItems.First(x => x.Name == enum_list_element).Value;
+                            string enumListElement = selectorParameter.EnumList.First(x => x.EnumListValue == Convert.ToUInt32(selectorParameter.Value)).EnumListElement;
+                            var minimum = row.Minimum.SelectionItems.First(x => x.Name == enumListElement).Value;
                             // The resolved limits are stored back on the row, so its Minimum and
                             // Maximum hold the limits for the current selector value.
                             row.Minimum.Value = minimum;
 
                             selectorParameter = DeviceModelViewModel[0].GetParameterViewModel(row.Maximum.SelectorParameter);
-                            enum_list_element = selectorParameter.EnumList.First(x => x.EnumListValue == Convert.ToUInt32(selectorParameter.Value)).EnumListElement;
-                            var maximum = row.Maximum.SelectionItems.First(x => x.Name == enum_list_element).Value;
+                            enumListElement = selectorParameter.EnumList.First(x => x.EnumListValue == Convert.ToUInt32(selectorParameter.Value)).EnumListElement;
+                            var maximum = row.Maximum.SelectionItems.First(x => x.Name == enumListElement).Value;
                             row.Maximum.Value = maximum;
 
                             MinMaxValue = "Range: (" + minimum.ToString() + " - " + maximum.ToString() + ")";

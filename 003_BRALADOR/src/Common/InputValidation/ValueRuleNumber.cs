@@ -125,10 +125,10 @@ namespace BRALADOR.Common.InputValidation
             // get default strings from resources file on first load.
             CultureHandler.UpdateDefinedCulture(false);
             // obtain the string from resources
-            ResourceManager m_rm = new ResourceManager("BRALADOR.Properties.Resources", this.GetType().Assembly);
+            ResourceManager resourceManager = new ResourceManager("BRALADOR.Properties.Resources", this.GetType().Assembly);
             // Same lookup as in the string rule: a fresh ResourceManager per call, resolved
             // against the thread's current UI culture.
-            return m_rm.GetString(resourceKey, Thread.CurrentThread.CurrentUICulture);
+            return resourceManager.GetString(resourceKey, Thread.CurrentThread.CurrentUICulture);
         }
     }
 }

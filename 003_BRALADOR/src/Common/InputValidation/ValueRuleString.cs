@@ -118,11 +118,11 @@ namespace BRALADOR.Common.InputValidation
             // get default strings from resources file on first load.
             CultureHandler.UpdateDefinedCulture(false);
             // obtain the string from resources
-            ResourceManager m_rm = new ResourceManager("BRALADOR.Properties.Resources", this.GetType().Assembly);
+            ResourceManager resourceManager = new ResourceManager("BRALADOR.Properties.Resources", this.GetType().Assembly);
             // A new ResourceManager is built on every call, and the string is looked up for the
             // thread's current UI culture, so the message language follows that culture rather
             // than the cultureInfo argument of Validate.
-            return m_rm.GetString(resourceKey, Thread.CurrentThread.CurrentUICulture);
+            return resourceManager.GetString(resourceKey, Thread.CurrentThread.CurrentUICulture);
         }
     }
 }
