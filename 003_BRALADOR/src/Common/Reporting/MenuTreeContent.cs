@@ -153,18 +153,18 @@ internal class MenuTreeContent
     {
         var rows = new List<(TableEntryViewModel, string, string)>();
         var deviceModel = ViewModelProvider.GetInstance<DeviceModelNavigationViewModel>().DeviceModelViewModel[0];
-        var statisticsWriteEnableVm = deviceModel.GetParameterViewModel("DiagnosticBehaviourParameter");
-        ViewModelProvider.GetInstance<CommunicationViewModel>().ReadSingleParameter(statisticsWriteEnableVm);
-        var event7WriteEnaForSerVital1 = deviceModel.GetParameterViewModel("StatusSignalParameter");
-        ViewModelProvider.GetInstance<CommunicationViewModel>().ReadSingleParameter(event7WriteEnaForSerVital1);
+        var diagnosticBehaviourParameter = deviceModel.GetParameterViewModel("DiagnosticBehaviourParameter");
+        ViewModelProvider.GetInstance<CommunicationViewModel>().ReadSingleParameter(diagnosticBehaviourParameter);
+        var statusSignalParameter = deviceModel.GetParameterViewModel("StatusSignalParameter");
+        ViewModelProvider.GetInstance<CommunicationViewModel>().ReadSingleParameter(statusSignalParameter);
 
         foreach (var menuEntry in menuEntries)
         {
             if (menuEntry is TableEntryViewModel)
             {
                 var tableEntryViewModel = (TableEntryViewModel)menuEntry;
-                var rawByteArray1 = (byte[])statisticsWriteEnableVm.Value;
-                var rawByteArray2 = (byte[])event7WriteEnaForSerVital1.Value;
+                var rawByteArray1 = (byte[])diagnosticBehaviourParameter.Value;
+                var rawByteArray2 = (byte[])statusSignalParameter.Value;
                 var byteIndex1 = tableEntryViewModel.DiagnosticBehaviourSetting.Byte;
                 var bitIndex1 = tableEntryViewModel.DiagnosticBehaviourSetting.Bit;
                 // After SwapNibbles each source byte becomes two entries, so Skip(byteIndex *

@@ -35,9 +35,9 @@ namespace BRALADOR.Common.Reporting
             catch (Exception e)
             {
                 //log error
-                var logLmessage = new ViewModels.LoggingMessage(e);
+                var logMessage = new ViewModels.LoggingMessage(e);
                 //Sends the message to log the event
-                System.Windows.Application.Current.Dispatcher?.Invoke(() => BRALADOR.Common.Messaging.Messenger.Default.Send(logLmessage));
+                System.Windows.Application.Current.Dispatcher?.Invoke(() => BRALADOR.Common.Messaging.Messenger.Default.Send(logMessage));
             }
             return encodedImgString;
         }
